@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using MvvmCross.Platform.Platform;
-using Quint4Configurator.Misc;
 using Quint4Configurator.Tools;
 
 namespace Quint4Configurator.Model

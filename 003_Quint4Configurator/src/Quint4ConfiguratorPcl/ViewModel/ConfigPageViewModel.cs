@@ -6,7 +6,6 @@ using Quint4Configurator.Services;
 using Quint4Configurator.Tools;
 using Quint4Configurator.Model;
 using Quint4Configurator.Properties;
-using ZXing;
 using Microsoft.CSharp;
 
 namespace Quint4ConfiguratorPcl.ViewModel
@@ -19,9 +18,9 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
         private List<DeviceType> deviceList;
 
-        private DeviceDescriptionManager deviceDescriptionManager = new DeviceDescriptionManager(new FileHelper());
+        private DeviceDescriptionManager deviceDescriptionManager = new DeviceDescriptionManager(new FileHelper(null));
 
-        private ConfigurationManager configurationManager = new ConfigurationManager(new FileHelper());
+        private ConfigurationManager configurationManager = new ConfigurationManager(new FileHelper(null));
 
         private IList<DeviceDescription> DeviceDescriptions;
 

@@ -1,5 +1,4 @@
 using MvvmCross.Core.ViewModels;
-using Quint4ConfiguratorPcl.Log;
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;

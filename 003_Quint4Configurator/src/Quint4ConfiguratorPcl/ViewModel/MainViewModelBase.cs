@@ -1506,8 +1506,8 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
             int intdevMark = 0;
 
-            int start = (int)Parameters.DeviceMark0;
-            int end = (int)Parameters.DeviceMark62;
+            int start = (int)Parameters.Cu_DeviceMark_01;
+            int end = (int)Parameters.Cu_DeviceMark_63;
 
             for (int i = start; i <= end; i++)
             {
@@ -1528,8 +1528,8 @@ namespace Quint4ConfiguratorPcl.ViewModel
         {
             int DeviceMarkLength = Mark.Length; // Returns length of string
             char[] chars = Mark.ToCharArray(); // splits string to char-Array
-            int start = (int)Parameters.DeviceMark0;
-            int end = (int)Parameters.DeviceMark62;
+            int start = (int)Parameters.Cu_DeviceMark_01;
+            int end = (int)Parameters.Cu_DeviceMark_63;
             int stop = start + (DeviceMarkLength - 1); // position of last string element
             int m = 0;
 
@@ -1553,8 +1553,8 @@ namespace Quint4ConfiguratorPcl.ViewModel
             double dSwitchOnDelay = 0f;
             double dSwitchOffDelay = 0f;
 
-            float fSwitchOnDelay = this.Configurator.GetParameter(Parameters.SwitchOnDelay);
-            float fSwitchOffDelay = this.Configurator.GetParameter(Parameters.SwitchOffDelay);
+            float fSwitchOnDelay = this.Configurator.GetParameter(Parameters.SwitchOnDelay).Value;
+            float fSwitchOffDelay = this.Configurator.GetParameter(Parameters.SwitchOffDelay).Value;
 
             dSwitchOnDelay = this.Configurator.GetDoubleValue(Parameters.SwitchOnDelay);
             dSwitchOffDelay = this.Configurator.GetDoubleValue(Parameters.SwitchOffDelay);

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using MvvmCross.Core.ViewModels;
 using System.Windows.Input;
-using Quint4Configurator.Database;
 using Quint4Configurator.Tools;
 using Quint4Configurator.Model;
 using Quint4Configurator.Properties;
-using ZXing;
 using Microsoft.CSharp;
 
 namespace Quint4ConfiguratorPcl.ViewModel

@@ -4,7 +4,6 @@ using Quint4Configurator.Tools;
 using Quint4Configurator.Services;
 using Quint4Configurator.Model;
 using Quint4Configurator.Properties;
-using ZXing;
 using Microsoft.CSharp;
 
 namespace Quint4ConfiguratorPcl.ViewModel

@@ -6,9 +6,7 @@ using Quint4Configurator.Services;
 using Quint4Configurator.Model;
 using System.IO;
 using Quint4Configurator.Properties;
-using ZXing;
 using Microsoft.CSharp;
-using Quint4Configurator.Database;
 
 namespace Quint4ConfiguratorPcl.ViewModel
 {

@@ -1,12 +1,10 @@
 using System;
 using MvvmCross.Core.ViewModels;
 using System.Windows.Input;
-using Quint4Configurator.Database;
 using Quint4Configurator.Tools;
 using Quint4Configurator.Model;
 using Quint4Configurator.Services;
 using Quint4Configurator.Properties;
-using ZXing;
 using Microsoft.CSharp;
 
 namespace Quint4ConfiguratorPcl.ViewModel
@@ -18,7 +16,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
         #region private members
         private MainViewModelBase mainViewModel;
 
-        private ConfigurationManager configurationManager = new ConfigurationManager(new FileHelper());        
+        private ConfigurationManager configurationManager = new ConfigurationManager(new FileHelper(null));        
 
         private bool readButtonEnabled;
 
