@@ -38,7 +38,7 @@ namespace NFCDesktop
 
         /// <summary>
         /// Does nothing while already connected. Tries TWN4 first and falls back to CR95H, throwing
-        /// NoReaderConnected if neither connects. It then polls about once a second until a block
+        /// UsbConnectionFailed if neither connects. It then polls about once a second until a block
         /// read succeeds, raising NfcTagDetected once, or throws Timeout after the timer fires.
         /// </summary>
         public void EnableNfc()
@@ -66,7 +66,7 @@ namespace NFCDesktop
 
                 if (result != 0)
                 {
-                    throw new NfcException(NfcError.NoReaderConnected);
+                    throw new NfcException(NfcError.UsbConnectionFailed);
                 }
 
                 // The timer fires on a thread-pool thread, and timeout() only sets the flag. The
@@ -163,7 +163,9 @@ namespace NFCDesktop
         public static void ExecuteWait(Action action)
         {
             System.Windows.Threading.DispatcherFrame waitFrame = new System.Windows.Threading.DispatcherFrame();
-            IAsyncResult asyncResult = action.BeginInvoke((dummy) => { waitFrame.Continue = false; }, null);
+            // The callback posts the assignment to the frame's dispatcher, which wakes it, so
+            // PushFrame returns under WPF and Mono alike.
+            IAsyncResult asyncResult = action.BeginInvoke((dummy) => { waitFrame.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, new Action(() => { waitFrame.Continue = false; })); }, null);
             System.Windows.Threading.Dispatcher.PushFrame(waitFrame);
             action.EndInvoke(asyncResult);
         }
@@ -192,7 +194,7 @@ namespace NFCDesktop
             data = ReadDataBlock(Address, ref fail);
             if (fail)
             {
-                throw new NfcException(NfcError.ReadFailed);
+                throw new NfcException(NfcError.ReadFailedWriteCanceled);
             }
             return data;
         }
@@ -205,7 +207,7 @@ namespace NFCDesktop
             data = Reader.TWN4_ReadSingleBlock((ushort)address, ref fail);
             if (fail)
             {
-                throw new NfcException(NfcError.ReadFailed);
+                throw new NfcException(NfcError.ReadFailedWriteCanceled);
             }
             return data;
         }
@@ -276,10 +278,73 @@ namespace NFCDesktop
             // Throws only if the last attempt failed.
             if (return_val != 0)
             {
-                throw new NfcException(NfcError.WriteFailed);
+                throw new NfcException(NfcError.ReadFailedWriteCanceled);
             }
         }
 
+
+        /// <summary>
+        /// Sends an ASCII hex frame of "0220" and the two-digit address through the CR95H
+        /// interface, with at most two attempts, and returns the block's 4 bytes from the reply
+        /// (after its flags byte). fail is set when the last attempt failed.
+        /// </summary>
+        private unsafe byte[] ReadDataBlock(string Address, ref bool fail)
+        {
+            string BufferTagRead = "0220";
+            Int32 return_val = 0;
+            Int32 i = 0;
+            string frame;
+            byte[] data = new byte[4];
+            sbyte[] RxBuffer = new sbyte[16];
+
+            do
+            {
+                fail = false;
+                BufferTagRead = "0220" + Address;
+
+                ASCIIEncoding CharToByte = new ASCIIEncoding();
+                byte[] TxByteSend = CharToByte.GetBytes(BufferTagRead);
+                fixed (byte* dataSend = TxByteSend)
+                fixed (sbyte* RxByte = RxBuffer)
+                {
+                    sbyte* TxByte = (sbyte*)dataSend;
+
+                    return_val = 0;
+                    Int32* returnVal = &return_val;
+
+                    NFCInterface.Class1.Send_ISO15693_Inventory(TxByte, returnVal);
+
+                    if (return_val == 0)
+                    {
+                        NFCInterface.Class1.Receive_ISO15693(RxByte);
+                        string reply = new string(RxByte);
+                        for (int j = 0; j < 4; j++)
+                        {
+                            data[j] = Convert.ToByte(reply.Substring(2 + 2 * j, 2), 16);
+                        }
+                        fail = false;
+                    }
+                    else if (return_val == 5) //No DEMO board
+                    {
+                        frame = Properties.Resources.TX_Address + " : " + Address + " " + Properties.Resources.TX_NoConnDemo;
+                        fail = true;
+                    }
+                    else if (return_val == 4) //No tag
+                    {
+                        frame = Properties.Resources.TX_Address + " : " + Address + " " + Properties.Resources.TX_NoConnTag;
+                        fail = true;
+                    }
+                    else
+                    {
+                        frame = Properties.Resources.TX_Address + " : " + Address + " " + Properties.Resources.TX_Error;
+                        fail = true;
+                    }
+                }
+                i = i + 1;
+            } while ((fail == true) && (i < 2));
+
+            return data;
+        }
 
         /// <summary>
         /// Produces lower-case hex padded to two digits, and only the first two characters are
