@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using NFCDesktop;
 using Quint4Configurator.Model;
-using Quint4ConfiguratorPcl.ViewModel;
+using Quint4Configurator.ViewModel;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -12,7 +12,8 @@ using Xunit;
 namespace Quint4Configurator.Tests
 {
     /// <summary>
-    /// The program's own chain (MainWindow.Init) over the CR95HF stand-in, whose tag is a copy of
+    /// The program's own chain (MainWindow.Init: NFCCommunication, PowerSupplyCommunication,
+    /// PowerSupplyConfigurator, MainViewModel, Util) over the CR95HF stand-in, whose tag is a copy of
     /// an image from Tags/ in a temporary file named by CR95HF_TAG.
     /// </summary>
     internal sealed class Bench : IDisposable
@@ -30,14 +31,18 @@ namespace Quint4Configurator.Tests
             Environment.SetEnvironmentVariable("CR95HF_TAG", image == NoBoard ? null : this.TagFile);
 
             this.Configurator = new PowerSupplyConfigurator(new PowerSupplyCommunication(new NFCCommunication()), null);
-            this.ViewModel = new MainViewModelBase(this.Configurator);
+            this.ViewModel = new MainViewModel(this.Configurator);
+            this.Util = new Util();
+            this.Util.viewModel = this.ViewModel;
         }
 
         public string TagFile { get; private set; }
 
         public PowerSupplyConfigurator Configurator { get; private set; }
 
-        public MainViewModelBase ViewModel { get; private set; }
+        public MainViewModel ViewModel { get; private set; }
+
+        public Util Util { get; private set; }
 
         public byte[] Tag
         {
@@ -50,6 +55,14 @@ namespace Quint4Configurator.Tests
             {
                 File.WriteAllLines(this.TagFile, Enumerable.Range(0, value.Length / 4).Select(i => BitConverter.ToString(value, i * 4, 4).Replace('-', ' ')));
             }
+        }
+
+        /// <summary>
+        /// A text of the library's (PCLRes) or the window's (Resources) resources.
+        /// </summary>
+        public static string Text(Type assemblyType, string resources, string key)
+        {
+            return new System.Resources.ResourceManager(resources, assemblyType.Assembly).GetString(key);
         }
 
         public void Dispose()

@@ -69,6 +69,7 @@ namespace Quint4Configurator
 
             //ViewModel
             viewModel = new ViewModel.MainViewModel(config);
+            Util.viewModel = viewModel;
 
             // An empty or deleted DataPath falls back to the common data folder. The fallback is
             // saved, so the next start uses it directly.
@@ -132,8 +133,8 @@ namespace Quint4Configurator
             if (dlg.FileName != "")
             {
                 string partNo = viewModel.DeviceData.PartNumber;
-                // Standby mode is set to true before the profile is stored.
-                viewModel.Configurator.SetBoolValue(Parameters.StandbyMode, true);
+                // WriteNfcData is set to true before the profile is stored, as before each write.
+                viewModel.Configurator.SetBoolValue(Parameters.WriteNfcData, true);
                 Util.SaveProfile(dlg.FileName, partNo, config);
             }
         }
@@ -215,7 +216,7 @@ namespace Quint4Configurator
                 viewModel.Whited = false;
                 viewModel.Message = "";
                 viewModel.ErrorExist = false;
-                viewModel.TrafficLights = TrafficLight.OFF;
+                viewModel.TrafficLights = TrafficLight.Grey;
             }
         }
 
@@ -241,7 +242,7 @@ namespace Quint4Configurator
             do
             {
                 viewModel.Message = Properties.Resources.TX_SearchNFC;
-                viewModel.TrafficLights = TrafficLight.GREEN;
+                viewModel.TrafficLights = TrafficLight.Green;
 
                 viewModel.EnableRead = false;
                 viewModel.EnableWrite = false;
@@ -256,7 +257,7 @@ namespace Quint4Configurator
                 // ReadPassword signals failure through IsTimeout or a red light rather than by
                 // throwing. In that case the buttons are restored and the click ends without
                 // writing.
-                if ((viewModel.IsTimeout == false) && (viewModel.TrafficLights != TrafficLight.RED))
+                if ((viewModel.IsTimeout == false) && (viewModel.TrafficLights != TrafficLight.Red))
                 {
                     viewModel.FillDeviceDataView();
                 }
@@ -301,7 +302,7 @@ namespace Quint4Configurator
                 }
                 else
                 {
-                    if (viewModel.TrafficLights != TrafficLight.RED)
+                    if (viewModel.TrafficLights != TrafficLight.Red)
                     {
                         result = PasswordDialog.PasswordDialogResult.OK;
                     }
@@ -334,7 +335,7 @@ namespace Quint4Configurator
                 viewModel.EnableWrite = false;
 
                 viewModel.Message = Properties.Resources.TX_SearchNFC;
-                viewModel.TrafficLights = TrafficLight.GREEN;
+                viewModel.TrafficLights = TrafficLight.Green;
                 DoEvents();
 
                 if (ok == false)
@@ -352,7 +353,7 @@ namespace Quint4Configurator
             else if (result == PasswordDialog.PasswordDialogResult.CANCEL)
             {
                 viewModel.Message = Properties.Resources.TXS_ErrNfcWrite;
-                viewModel.TrafficLights = TrafficLight.RED;
+                viewModel.TrafficLights = TrafficLight.Red;
 
                 viewModel.Password.Visible = false;
                 viewModel.Greyed = false;
@@ -401,7 +402,7 @@ namespace Quint4Configurator
                     viewModel.EnableRead = false;
                     viewModel.EnableWrite = false;
                     viewModel.StartPage.Message = Properties.Resources.TX_SearchNFC;
-                    viewModel.StartPage.TrafficLightsStart = TrafficLight.GREEN;
+                    viewModel.StartPage.TrafficLightsStart = TrafficLight.Green;
 
                     DoEvents();
                     viewModel.InfoMessageAllradyViewed = false;
@@ -411,7 +412,7 @@ namespace Quint4Configurator
                     // red, but the data read so far is still copied into the view.
                     if (viewModel.ErrorExist == true)
                     {
-                        viewModel.StartPage.TrafficLightsStart = TrafficLight.RED;
+                        viewModel.StartPage.TrafficLightsStart = TrafficLight.Red;
                     }
 
                     viewModel.CopyFromModelToViewModel();
@@ -433,14 +434,14 @@ namespace Quint4Configurator
                     // shows its own message.
                     string answ = string.Empty;
 
-                    if (ex.Status == NfcError.NO_USB_READER_FOUND)
+                    if (ex.Status == NfcError.UsbConnectionFailed)
                     {
                         viewModel.EnableWrite = true;
                         viewModel.VisibleRead = true;
                         answ = Properties.Resources.TX_ReaderNotConnected;
                         viewModel.StartPage.Message = answ;
                     }
-                    else if (ex.Status == NfcError.TIMEOUT)
+                    else if (ex.Status == NfcError.Timeout)
                     {
                         viewModel.EnableWrite = true;
                         viewModel.VisibleRead = true;
@@ -453,7 +454,7 @@ namespace Quint4Configurator
                         viewModel.VisibleRead = true;
                         viewModel.StartPage.Message = ex.Message;
                     }
-                    viewModel.StartPage.TrafficLightsStart = TrafficLight.RED;
+                    viewModel.StartPage.TrafficLightsStart = TrafficLight.Red;
                 }
             }
             else
@@ -464,7 +465,7 @@ namespace Quint4Configurator
                     btnWrite.Foreground = new SolidColorBrush(Color.FromArgb(255, 135, 136, 138));
 
                     viewModel.Message = Properties.Resources.TX_SearchNFC;
-                    viewModel.TrafficLights = TrafficLight.GREEN;
+                    viewModel.TrafficLights = TrafficLight.Green;
                     viewModel.EnableWrite = false;
                     viewModel.EnableRead = false;
                     btnRead.Foreground = new SolidColorBrush(Colors.Black);
@@ -476,7 +477,7 @@ namespace Quint4Configurator
 
                     if (viewModel.ErrorExist == true)
                     {
-                        viewModel.TrafficLights = TrafficLight.RED;
+                        viewModel.TrafficLights = TrafficLight.Red;
                         btnWrite.Foreground = new SolidColorBrush(Colors.Black);
                     }
 
@@ -498,7 +499,7 @@ namespace Quint4Configurator
                 {
                     string answ = string.Empty;
 
-                    if (ex.Status == NfcError.NO_USB_READER_FOUND)
+                    if (ex.Status == NfcError.UsbConnectionFailed)
                     {
                         viewModel.EnableWrite = true;
                         viewModel.EnableRead = true;
@@ -509,7 +510,7 @@ namespace Quint4Configurator
 
                         btnRead.Background = new SolidColorBrush(Color.FromArgb(255, 236, 237, 237));
                     }
-                    else if (ex.Status == NfcError.TIMEOUT)
+                    else if (ex.Status == NfcError.Timeout)
                     {
                         viewModel.EnableWrite = true;
                         viewModel.EnableRead = true;
@@ -530,7 +531,7 @@ namespace Quint4Configurator
 
                         btnRead.Background = new SolidColorBrush(Color.FromArgb(255, 236, 237, 237));
                     }
-                    viewModel.TrafficLights = TrafficLight.RED;
+                    viewModel.TrafficLights = TrafficLight.Red;
                 }
             }
             // Runs after both read paths, including after a caught NfcException. In that case it
@@ -699,7 +700,7 @@ namespace Quint4Configurator
             viewModel.Whited = false;
             viewModel.Message = "";
             viewModel.ErrorExist = false;
-            viewModel.TrafficLights = TrafficLight.OFF;
+            viewModel.TrafficLights = TrafficLight.Grey;
             viewModel.IsTabStop = true;
 
             // A new setup counts as not read from a device. Factory settings therefore asks for a

@@ -32,7 +32,7 @@ namespace Quint4Configurator
         /// <summary>
         /// Reference to active viewmodel.
         /// </summary>
-        private Quint4Configurator.ViewModel.MainViewModel viewModel;
+        public Quint4Configurator.ViewModel.MainViewModel viewModel;
 
         private const int NumberOfBocks = 128;
         private const int BlockSize = 4;
@@ -306,9 +306,10 @@ namespace Quint4Configurator
         /// </summary>
         public void SaveLogFile(bool WriteMemDump, MainViewModel viewModel)
         {
-            // The folder must already exist, otherwise StreamWriter throws
+            // The folder chosen on the settings screen, which MainWindow.Init fills from the saved
+            // setting. It must already exist, otherwise StreamWriter throws
             // DirectoryNotFoundException.
-            string DataPath = Settings.Default["DataPath"].ToString();
+            string DataPath = viewModel.DataPath;
 
             // Compose file name
             string ExportFileName = viewModel.DeviceData.DeviceDescription + "-" + viewModel.DeviceData.PartNumber + "_";
