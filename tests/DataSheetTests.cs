@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Quint4Configurator.Services;
+using Quint4Configurator.Tools;
+using Xunit;
+
+namespace Quint4Configurator.Tests
+{
+    /// <summary>
+    /// ShowDataSheet against the download-center stand-in, reached through http_proxy.
+    /// </summary>
+    public class DataSheetTests : IDisposable
+    {
+        // The process's default proxy is read once, so one free port serves every test.
+        private static readonly int Port = FreePort();
+        private readonly DownloadCenter.Listener listener;
+
+        public DataSheetTests()
+        {
+            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Port);
+            this.listener = new DownloadCenter.Listener(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "datasheets"), Port);
+            this.listener.Start();
+        }
+
+        public void Dispose()
+        {
+            this.listener.Stop();
+        }
+
+        private static int FreePort()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        private static async Task<Bench> ShowDataSheet(string partNo, string language, EventHandler urlChanged = null)
+        {
+            var bench = new Bench(Bench.NoTag);
+            bench.ViewModel.DataSheetUrlChanged += urlChanged;
+            new ConfigurationManager(new FileHelper(null)).LoadDeviceConfiguration(partNo, bench.ViewModel.Configurator);
+            bench.ViewModel.CopyFromModelToViewModel();
+            bench.ViewModel.Language = language;
+            await bench.ViewModel.ShowDataSheet();
+            return bench;
+        }
+
+        [Fact]
+        public async Task DataSheetInTheUsersLanguage()
+        {
+            bool raised = false;
+            using (var bench = await ShowDataSheet("2904601", "de-DE", (s, e) => raised = true))
+            {
+                Assert.Equal(this.listener.BaseUrl + "2904601/de.pdf", bench.ViewModel.DataSheetUrl);
+                Assert.True(raised);
+            }
+        }
+
+        [Fact]
+        public async Task LanguageTheProductLacksFallsBackToEnglish()
+        {
+            using (var bench = await ShowDataSheet("2904622", "ja"))
+            {
+                Assert.Equal(this.listener.BaseUrl + "2904622/en.pdf", bench.ViewModel.DataSheetUrl);
+            }
+        }
+
+        [Fact]
+        public async Task ProductWithoutDataSheetIsNamedInTheMessage()
+        {
+            using (var bench = await ShowDataSheet("2904600", "en"))
+            {
+                Assert.Null(bench.ViewModel.DataSheetUrl);
+                Assert.Equal(string.Format(Bench.Text(typeof(ServerNotFoundException), "Quint4Configurator.Properties.PCLRes", "TXS_DatasheetNotFound"), "2904600"), bench.ViewModel.Message);
+            }
+        }
+
+        [Fact]
+        public async Task ServerThatDoesNotAnswerIsReported()
+        {
+            this.listener.Stop();
+            using (var bench = await ShowDataSheet("2904601", "en"))
+            {
+                Assert.Null(bench.ViewModel.DataSheetUrl);
+                Assert.Equal(Bench.Text(typeof(ServerNotFoundException), "Quint4Configurator.Properties.PCLRes", "TXS_ServerNotAvailable"), bench.ViewModel.Message);
+            }
+        }
+    }
+}
