@@ -21,14 +21,22 @@ namespace Quint4Configurator.Tests
         public const string NoBoard = null;
         public const string NoTag = "";
 
+        private readonly bool ownsTag;
+
         public Bench(string image)
+            : this(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".tag"), image == NoBoard)
+        {
+            this.ownsTag = true;
+            if (!string.IsNullOrEmpty(image))
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tags", image), this.TagFile);
+        }
+
+        private Bench(string tagFile, bool noBoard)
         {
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-            this.TagFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".tag");
-            if (!string.IsNullOrEmpty(image))
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tags", image), this.TagFile);
-            Environment.SetEnvironmentVariable("CR95HF_TAG", image == NoBoard ? null : this.TagFile);
+            this.TagFile = tagFile;
+            Environment.SetEnvironmentVariable("CR95HF_TAG", noBoard ? null : tagFile);
 
             this.Configurator = new PowerSupplyConfigurator(new PowerSupplyCommunication(new NFCCommunication()), null);
             this.ViewModel = new MainViewModel(this.Configurator);
@@ -65,10 +73,60 @@ namespace Quint4Configurator.Tests
             return new System.Resources.ResourceManager(resources, assemblyType.Assembly).GetString(key);
         }
 
+        public static string Pcl(string key)
+        {
+            return Text(typeof(NfcDataEntry), "Quint4Configurator.Properties.PCLRes", key);
+        }
+
+        /// <summary>
+        /// btnRead_Click once the start page is closed.
+        /// </summary>
+        public void Read()
+        {
+            this.ViewModel.Read();
+            this.ViewModel.CopyFromModelToViewModel();
+            this.ViewModel.IsDataRead = true;
+            this.ViewModel.IsProjectLoaded = true;
+        }
+
+        /// <summary>
+        /// btnWrite_Click: ReadPassword, FillDeviceDataView, the password dialog when the device
+        /// is protected (answered with the given password), then Write.
+        /// </summary>
+        public void Write(string password = null)
+        {
+            var vm = this.ViewModel;
+            vm.IsTimeout = false;
+            vm.ReadPassword();
+            if (vm.IsTimeout || vm.TrafficLights == TrafficLight.Red)
+                return;
+            vm.FillDeviceDataView();
+            if (vm.DeviceData.PasswordProtection)
+                Assert.Equal(password.PadRight(6, ' '), vm.DevicePassword);
+            if (vm.PasswordProtectionCleared || vm.IsFactorySet)
+                vm.clearPassword();
+            vm.Message = "";
+            vm.Write();
+            vm.CopyFromModelToViewModel();
+            vm.FillDeviceDataView();
+        }
+
+        /// <summary>
+        /// Writes, then reads the same tag through a new chain, as after restarting the program.
+        /// </summary>
+        public Bench WriteAndReadAgain(string password = null)
+        {
+            this.Write(password);
+            var again = new Bench(this.TagFile, false);
+            again.Read();
+            return again;
+        }
+
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("CR95HF_TAG", null);
-            File.Delete(this.TagFile);
+            if (this.ownsTag)
+                File.Delete(this.TagFile);
         }
     }
 }

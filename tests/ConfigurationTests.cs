@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Quint4Configurator.Model;
 using Quint4Configurator.Services;
@@ -19,24 +18,6 @@ namespace Quint4Configurator.Tests
             new ConfigurationManager(new FileHelper(null)).LoadDeviceConfiguration(partNo, bench.ViewModel.Configurator);
             bench.ViewModel.ClearKMATSettings();
             bench.ViewModel.CopyFromModelToViewModel();
-        }
-
-        /// <summary>
-        /// btnWrite_Click for a device without password: ReadPassword, FillDeviceDataView, Write.
-        /// </summary>
-        private static void WriteAsTheWindowDoes(Bench bench)
-        {
-            var vm = bench.ViewModel;
-            vm.IsTimeout = false;
-            vm.ReadPassword();
-            if (vm.IsTimeout || vm.TrafficLights == TrafficLight.Red)
-                return;
-            vm.FillDeviceDataView();
-            Assert.False(vm.DeviceData.PasswordProtection);
-            vm.Message = "";
-            vm.Write();
-            vm.CopyFromModelToViewModel();
-            vm.FillDeviceDataView();
         }
 
         [Theory]
@@ -79,24 +60,20 @@ namespace Quint4Configurator.Tests
             using (var bench = new Bench("2904601.tag"))
             {
                 var before = bench.Tag;
-                bench.ViewModel.Read();
+                bench.Read();
                 bench.ViewModel.OutputVoltage.OutputVoltageNFC = "27.00";
                 bench.ViewModel.OutputVoltage.LeaveCommand.Execute(null);
-                WriteAsTheWindowDoes(bench);
+                using (var again = bench.WriteAndReadAgain())
+                {
+                    Assert.Equal("27.00", again.ViewModel.OutputVoltage.OutputVoltageNFC);
+                    Assert.Equal("LINE1", again.ViewModel.DeviceData.DeviceMark);
+                }
 
                 var after = bench.Tag;
                 Assert.True(Crc.CheckAllChecksums(after));
                 Assert.Equal(before.Take(0x100), after.Take(0x100));
                 Assert.Equal(before.Skip(0x144).Take(0x10), after.Skip(0x144).Take(0x10));
                 Assert.NotEqual(before, after);
-
-                using (var again = new Bench(null))
-                {
-                    Environment.SetEnvironmentVariable("CR95HF_TAG", bench.TagFile);
-                    again.ViewModel.Read();
-                    Assert.Equal("27.00", again.ViewModel.OutputVoltage.OutputVoltageNFC);
-                    Assert.Equal("LINE1", again.ViewModel.DeviceData.DeviceMark);
-                }
             }
         }
 
@@ -107,7 +84,7 @@ namespace Quint4Configurator.Tests
             {
                 var before = bench.Tag;
                 NewConfiguration(bench, "2904600");
-                WriteAsTheWindowDoes(bench);
+                bench.Write();
 
                 Assert.Equal(TrafficLight.Red, bench.ViewModel.TrafficLights);
                 Assert.Equal(new NfcException(NfcError.WrongDeviceType).Message, bench.ViewModel.Message);
@@ -125,7 +102,7 @@ namespace Quint4Configurator.Tests
                 bench.ViewModel.FillDeviceDataView();
 
                 Assert.True(bench.ViewModel.DeviceData.PasswordProtection);
-                Assert.Equal("secret", bench.ViewModel.DevicePassword);
+                Assert.Equal("abcd  ", bench.ViewModel.DevicePassword);
             }
         }
 

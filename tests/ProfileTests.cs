@@ -70,7 +70,7 @@ namespace Quint4Configurator.Tests
         }
 
         [Fact]
-        public void LogAndMemoryDumpAreWrittenToTheDataPath()
+        public void LogAndMemoryDumpAreWrittenToTheChosenDataFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -78,9 +78,11 @@ namespace Quint4Configurator.Tests
             {
                 using (var bench = new Bench("2904601.tag"))
                 {
-                    bench.ViewModel.Read();
-                    bench.ViewModel.DataPath = folder;
-                    bench.Util.SaveLogFile(true, bench.ViewModel);
+                    bench.Read();
+                    // the settings screen
+                    bench.ViewModel.Settings.Path = folder;
+                    bench.ViewModel.Settings.WriteDump = true;
+                    bench.Util.SaveLogFile(bench.ViewModel.WriteMemDump, bench.ViewModel);
                 }
 
                 var log = Directory.GetFiles(folder, "*.log").Single();

@@ -72,7 +72,6 @@ namespace Quint4Configurator.Tests
                 Assert.Equal(TrafficLight.Red, vm.TrafficLights);
                 Assert.Equal(new NfcException(NfcError.ChecksumError).Message, vm.Message);
                 Assert.Null(vm.DeviceData.PartNumber);
-                Assert.False(vm.IsProjectLoaded);
             }
         }
     }

@@ -733,12 +733,12 @@ namespace Quint4ConfiguratorPcl.ViewModel
         {
             var parts = new List<string>();
 
-            if (string.Equals(DelayTime, 0.1.ToString("F1", CultureInfo.CurrentCulture)))
+            if (!string.Equals(DelayTime, 0.1.ToString("F1", CultureInfo.CurrentCulture)))
             {
                 parts.Add(string.Format(PCLRes.TXS_SummaryDelayTime + " = {0} {1}", DelayTime, "s"));
             }
 
-            if (string.Equals(FuseCurrentPercent, 100.ToString()))
+            if (!string.Equals(FuseCurrentPercent, 100.ToString()))
             {
                 parts.Add(string.Format(PCLRes.TXS_SummaryCurrent + " = {0} {1}", FuseCurrentPercent, "%"));
             }

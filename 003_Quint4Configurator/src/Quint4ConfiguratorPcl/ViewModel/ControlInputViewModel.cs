@@ -358,28 +358,28 @@ namespace Quint4ConfiguratorPcl.ViewModel
         }
 
         /// <summary>
-        /// Lists the picker delays joined by "; ". Delays that are empty or equal to 0.1 in the
+        /// Lists the delays joined by "; ". Delays that are empty or equal to 0.1 in the
         /// current culture are left out; if both are left out, the result is an empty string.
         /// </summary>
         private string CreateLineDelayOnOff()
         {
             List<string> items = new List<string>();
 
-            if (!String.IsNullOrWhiteSpace(SelectedDelayON))
+            if (!String.IsNullOrWhiteSpace(DelayON))
             {
                 // Plain string comparison, so "0.10" or an invariant-culture "0.1" under a comma
                 // culture would still be listed.
-                if (SelectedDelayON != (0.1).ToString("F1", CultureInfo.CurrentCulture))
+                if (DelayON != (0.1).ToString("F1", CultureInfo.CurrentCulture))
                 {
-                    items.Add(String.Format(PCLRes.TXS_SummaryDelayOn + " = {0}{1}", SelectedDelayON, "s"));
+                    items.Add(String.Format(PCLRes.TXS_SummaryDelayOn + " = {0}{1}", DelayON, "s"));
                 }
             }
 
-            if (!String.IsNullOrWhiteSpace(SelectedDelayOFF))
+            if (!String.IsNullOrWhiteSpace(DelayOFF))
             {
-                if (SelectedDelayOFF != (0.1).ToString("F1", CultureInfo.CurrentCulture))
+                if (DelayOFF != (0.1).ToString("F1", CultureInfo.CurrentCulture))
                 {
-                    items.Add(String.Format(PCLRes.TXS_SummaryDelayOff + " = {0}{1}", SelectedDelayOFF, "s"));
+                    items.Add(String.Format(PCLRes.TXS_SummaryDelayOff + " = {0}{1}", DelayOFF, "s"));
                 }
             }
 

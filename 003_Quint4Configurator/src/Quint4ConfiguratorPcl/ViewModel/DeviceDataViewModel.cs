@@ -140,8 +140,6 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                 lines.Add(line);
 
-                // The date code is built, but only reaches the list if a device mark follows. With
-                // no mark, line is overwritten before it is added.
                 if (string.IsNullOrEmpty(this.DateCodeYear) || string.IsNullOrEmpty(this.DateCodeWeek))
                 {
                     line = PCLRes.TXS_Datecode + " : ----";
@@ -150,6 +148,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 {
                     line = PCLRes.TXS_Datecode + " : " + this.DateCodeYear + this.DateCodeWeek;
                 }
+                lines.Add(line);
 
                 if (!string.IsNullOrEmpty(this.DeviceMark))
                 {

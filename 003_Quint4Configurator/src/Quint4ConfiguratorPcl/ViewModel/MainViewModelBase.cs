@@ -1002,7 +1002,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 if (!allowedChars.Contains(aktchar))
                 {
                     Message = string.Format(PCLRes.TXT_IllegalChar, aktchar);
-                    valOut = valIn.Substring(0, i + 1);
+                    valOut = valIn.Substring(0, i);
                     return false;
                 }
             }
@@ -1699,14 +1699,14 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
         private bool IsOutputVoltageDropEnabled(bool isParallelModeActivated, double voltageDropValue)
         {
-            //exeption 1/15A models accept -0.1V as valid for for deactivated state (no parallel) of the voltage drop function
-            //GenericQuint4/2/4 accepts -0.05V otherwise.
+            //exeption 1/15A models accept -0.05V as valid for for deactivated state (no parallel) of the voltage drop function
+            //GenericQuint4/2/4 accepts -0.1V otherwise.
 
             bool isOutVoltageDropActivated;
             if (this.DeviceData.outputVoltage == 1 && this.DeviceData.outputCurrent == 15)
-                isOutVoltageDropActivated = (isParallelModeActivated == false) && (voltageDropValue != -0.1);
-            else
                 isOutVoltageDropActivated = (isParallelModeActivated == false) && (voltageDropValue != -0.05);
+            else
+                isOutVoltageDropActivated = (isParallelModeActivated == false) && (voltageDropValue != -0.1);
 
             return isOutVoltageDropActivated;
         }
@@ -2432,8 +2432,8 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     {
                         this.Signalisation.SelectedOut2Connection = SignalisationViewModel.OutConnectValue.AND;
                         this.Signalisation.SelectedOut2Second = SignalisationViewModel.OutSelValue.Uout;
-                        this.Signalisation.Out3ValueSecondEnabled = true;
-                        this.Signalisation.Out3ValueSecond = this.Configurator.GetIntValue(Parameters.Out1_LimitVout).ToString();
+                        this.Signalisation.Out2ValueSecondEnabled = true;
+                        this.Signalisation.Out2ValueSecond = this.Configurator.GetIntValue(Parameters.Out1_LimitVout).ToString();
                     }
                 }
 
@@ -2465,7 +2465,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     else
                     {
                         this.Signalisation.SelectedOut2Connection = SignalisationViewModel.OutConnectValue.AND;
-                        this.Signalisation.Out3ValueSecondEnabled = true;
+                        this.Signalisation.Out2ValueSecondEnabled = true;
                         if (this.Signalisation.Out2IsCurrentPout == true)
                         {
                             this.Signalisation.SelectedOut2Second = SignalisationViewModel.OutSelValue.Iout;
@@ -2475,7 +2475,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                             this.Signalisation.SelectedOut2Second = SignalisationViewModel.OutSelValue.PoutP;
                         }
 
-                        this.Signalisation.Out3ValueSecond = this.Configurator.GetIntValue(Parameters.Out1_LimitPout).ToString();
+                        this.Signalisation.Out2ValueSecond = this.Configurator.GetIntValue(Parameters.Out1_LimitPout).ToString();
                     }
                 }
 
@@ -2520,7 +2520,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     else
                     {
                         this.Signalisation.SelectedOut2Connection = SignalisationViewModel.OutConnectValue.AND;
-                        this.Signalisation.Out3ValueSecondEnabled = true;
+                        this.Signalisation.Out2ValueSecondEnabled = true;
                         this.Signalisation.SelectedOut2Second = SignalisationViewModel.OutSelValue.Temp;
                     }
                 }
@@ -2580,7 +2580,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     {
                         this.Signalisation.SelectedOut2Connection = SignalisationViewModel.OutConnectValue.AND;
                         this.Signalisation.SelectedOut2Second = SignalisationViewModel.OutSelValue.UoutOVP;
-                        this.Signalisation.Out3ValueSecondEnabled = false;
+                        this.Signalisation.Out2ValueSecondEnabled = false;
                     }
                 }
 
@@ -2961,10 +2961,10 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
             this.Configurator.SetBoolValue(Parameters.Out0_Vout2, false);
             this.Configurator.SetBoolValue(Parameters.Out0_Pout2, false);
-            this.Configurator.SetBoolValue(Parameters.Out0_RunTime3, false);
-            this.Configurator.SetBoolValue(Parameters.Out0_Temp3, false);
-            this.Configurator.SetBoolValue(Parameters.Out0_VinOk3, false);
-            this.Configurator.SetBoolValue(Parameters.Out0_Ovp3, false);
+            this.Configurator.SetBoolValue(Parameters.Out0_RunTime2, false);
+            this.Configurator.SetBoolValue(Parameters.Out0_Temp2, false);
+            this.Configurator.SetBoolValue(Parameters.Out0_VinOk2, false);
+            this.Configurator.SetBoolValue(Parameters.Out0_Ovp2, false);
             this.Configurator.SetBoolValue(Parameters.Out0_AC32, false);
 
             this.Configurator.SetBoolValue(Parameters.Out0_Vout3, false);
@@ -3427,7 +3427,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     this.Configurator.SetIntValue(Parameters.Out2_LimitTotRuntime, intValueTOut);
                     if (this.Signalisation.SelectedOut3Second != SignalisationViewModel.OutSelValue.None)
                     {
-                        this.Configurator.SetBoolValue(Parameters.Out2_RunTime3, true);
+                        this.Configurator.SetBoolValue(Parameters.Out2_RunTime3, SelectedOR);
                     }
 
                     break;
@@ -3501,7 +3501,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     this.Configurator.SetBoolValue(Parameters.Out2_RunTime, true);
                     intValueTOut = Convert.ToInt32(Convert.ToDouble(this.Signalisation.Out3ValueSecond) * 10);
                     this.Configurator.SetIntValue(Parameters.Out2_LimitTotRuntime, intValueTOut);
-                    this.Configurator.SetBoolValue(Parameters.Out2_RunTime3, true);
+                    this.Configurator.SetBoolValue(Parameters.Out2_RunTime3, SelectedOR);
                     break;
 
                 case SignalisationViewModel.OutSelValue.Temp:
@@ -3532,29 +3532,29 @@ namespace Quint4ConfiguratorPcl.ViewModel
             // Invert
             if (this.Signalisation.SelectedOut1Invert == SignalisationViewModel.OutInvertValue.LOW)
             {
-                this.Configurator.SetBoolValue(Parameters.Out0_Total, false);
+                this.Configurator.SetBoolValue(Parameters.Out0_Total, true);
             }
             else
             {
-                this.Configurator.SetBoolValue(Parameters.Out0_Total, true);
+                this.Configurator.SetBoolValue(Parameters.Out0_Total, false);
             }
 
             if (this.Signalisation.SelectedOut2Invert == SignalisationViewModel.OutInvertValue.LOW)
             {
-                this.Configurator.SetBoolValue(Parameters.Out1_Total, false);
+                this.Configurator.SetBoolValue(Parameters.Out1_Total, true);
             }
             else
             {
-                this.Configurator.SetBoolValue(Parameters.Out1_Total, true);
+                this.Configurator.SetBoolValue(Parameters.Out1_Total, false);
             }
 
             if (this.Signalisation.SelectedOut3Invert == SignalisationViewModel.OutInvertValue.LOW)
             {
-                this.Configurator.SetBoolValue(Parameters.Out2_Total, false);
+                this.Configurator.SetBoolValue(Parameters.Out2_Total, true);
             }
             else
             {
-                this.Configurator.SetBoolValue(Parameters.Out2_Total, true);
+                this.Configurator.SetBoolValue(Parameters.Out2_Total, false);
             }
         }
 

@@ -99,9 +99,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
         }
 
         /// <summary>
-        /// Voltage drop appears only when it differs from both presets that ParallelMode sets. The
-        /// comparisons use strings produced by ToString under the current culture, so the stored
-        /// value must be formatted the same way to match.
+        /// Voltage drop appears only when it differs from both presets that ParallelMode sets.
         /// </summary>
         private string CreateSummaryAdvancedParameters()
         {
@@ -110,12 +108,14 @@ namespace Quint4ConfiguratorPcl.ViewModel
             if (this.FrontPanelSwitchLocked) parameters.Add(PCLRes.TXS_SummaryButtonsDisabled);
 
             // A device with a 1 V output rating and 15 A current uses the presets -0.25 and -0.05;
-            // all other devices use -0.5 and -0.1.
+            // all other devices use -0.5 and -0.1. The drop is compared as a number, as in Summary,
+            // since it is formatted "{0:F2}" after a read and by ToString after ParallelMode.
+            double drop = Convert.ToDouble(this.OutputVoltageDrop);
             if (mainViewModel.DeviceData.outputVoltage == 1 && mainViewModel.DeviceData.outputCurrent == 15)
             {
-                if (this.OutputVoltageDrop != (-0.25).ToString())
+                if (drop != -0.25)
                 {
-                    if (this.OutputVoltageDrop != (-0.05).ToString())
+                    if (drop != -0.05)
                     {
                         // The value is labeled in mV here, but Summary shows the same string in V.
                         parameters.Add(String.Format(PCLRes.TXS_SummaryVoltageDrop + " = {0} {1}", this.OutputVoltageDrop, "mV"));
@@ -124,9 +124,9 @@ namespace Quint4ConfiguratorPcl.ViewModel
             }
             else
             {
-                if (this.OutputVoltageDrop != (-0.5).ToString())
+                if (drop != -0.5)
                 {
-                    if (this.OutputVoltageDrop != (-0.1).ToString())
+                    if (drop != -0.1)
                     {
                         parameters.Add(String.Format(PCLRes.TXS_SummaryVoltageDrop + " = {0} {1}", this.OutputVoltageDrop, "mV"));
                     } 

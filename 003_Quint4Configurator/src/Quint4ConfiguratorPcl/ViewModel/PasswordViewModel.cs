@@ -94,9 +94,10 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
         private void Write()
         {
-            // Only an exact, case-sensitive match with the device password allows writing; any
-            // mismatch clears a permission that an earlier match may have granted.
-            if (this.Password == mainViewModel.DevicePassword)
+            // Only a case-sensitive match with the device password, padded to 6 characters as the
+            // main view model pads it, allows writing; any mismatch clears a permission that an
+            // earlier match may have granted.
+            if (this.Password.PadRight(6, ' ') == mainViewModel.DevicePassword)
             {
                 mainViewModel.WritingAllowed = true;
             }

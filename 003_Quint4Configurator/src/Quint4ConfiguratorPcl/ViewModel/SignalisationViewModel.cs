@@ -828,13 +828,15 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
         #region ViewModelProperty DataChanged
         /// <summary>
-        /// One-line summary for Out1: the state word followed by its condition chain.
+        /// One-line summary for Out1: the state word followed by its condition chain. The
+        /// second-condition list starts with None, so the enum value is its index for either
+        /// condition.
         /// </summary>
         private string CreateLineOut1()
         {
             return string.Join(" ", "Out1:", 
                 StringUtils.ToUpperFirst(OutInvertToStringHighLow(this.SelectedOut1Invert)), 
-                CreateOutDigitalComplexCondition(OutSelectionListFirst[(int)this.SelectedOut1First], OutSelectionListFirst[(int)this.SelectedOut1Second]));
+                CreateOutDigitalComplexCondition(OutSelectionListSecond[(int)this.SelectedOut1First], this.Out1ValueFirst, OutSelectionListSecond[(int)this.SelectedOut1Second], this.Out1ValueSecond, this.SelectedOut1Connection));
         } 
 
         private string CreateLineOut2()
@@ -849,7 +851,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
             {
                 line = string.Join(" ", "Out2:",
                     StringUtils.ToUpperFirst(OutInvertToStringHighLow(this.SelectedOut2Invert)),
-                    CreateOutDigitalComplexCondition(OutSelectionListFirst[(int)this.SelectedOut2First], OutSelectionListFirst[(int)this.SelectedOut2Second]));
+                    CreateOutDigitalComplexCondition(OutSelectionListSecond[(int)this.SelectedOut2First], this.Out2ValueFirst, OutSelectionListSecond[(int)this.SelectedOut2Second], this.Out2ValueSecond, this.SelectedOut2Connection));
             }
                 
             return line;
@@ -859,7 +861,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
         {
             return string.Join(" ", "Out 13/14:",
                 StringUtils.ToUpperFirst(OutInvertToStringOpenClosed(this.SelectedOut3Invert)),
-                CreateOutDigitalComplexCondition(OutSelectionListFirst[(int)this.SelectedOut3First], OutSelectionListFirst[(int)this.SelectedOut3Second]));
+                CreateOutDigitalComplexCondition(OutSelectionListSecond[(int)this.SelectedOut3First], this.Out3ValueFirst, OutSelectionListSecond[(int)this.SelectedOut3Second], this.Out3ValueSecond, this.SelectedOut3Connection));
         }
 
         private string OutInvertToStringHighLow(OutInvertValue outInvertValue)
@@ -912,17 +914,17 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
         /// <summary>
         /// Joins the first condition, then AND or OR with the second one when a second quantity is
-        /// set. The link word comes from Out1's connection field.
+        /// set. The values and the link word are the output's own.
         /// </summary>
-        private string CreateOutDigitalComplexCondition(OutSelection firstSelection, OutSelection secondSelection)
+        private string CreateOutDigitalComplexCondition(OutSelection firstSelection, string firstValue, OutSelection secondSelection, string secondValue, OutConnectValue connection)
         {
             List<string> condition = new List<string>();
 
-            condition.Add(CreateOutDigitalSimpleCondition(this.out1ValueFirst, firstSelection.OutSelect, GetOutputUnit(firstSelection.OutSelect) ));            
+            condition.Add(CreateOutDigitalSimpleCondition(firstValue, firstSelection.OutSelect, GetOutputUnit(firstSelection.OutSelect) ));            
 
             if (secondSelection.OutSelect != OutSelValue.None)
             {
-                if (selectedOut1Connection == OutConnectValue.AND)
+                if (connection == OutConnectValue.AND)
                 {
                     condition.Add(PCLRes.TXS_AND);
                 }
@@ -930,7 +932,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 {
                     condition.Add(PCLRes.TXS_OR);
                 }                
-                string firstCondition = CreateOutDigitalSimpleCondition(this.Out1ValueSecond, secondSelection.OutSelect, GetOutputUnit(secondSelection.OutSelect));
+                string firstCondition = CreateOutDigitalSimpleCondition(secondValue, secondSelection.OutSelect, GetOutputUnit(secondSelection.OutSelect));
                 condition.Add(firstCondition);
             }
             return string.Join(" ", condition);
