@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using NFCDesktop;
 using Quint4Configurator.Model;
+using Quint4Configurator.Services;
+using Quint4Configurator.Tools;
 using Quint4Configurator.ViewModel;
 using Xunit;
 
@@ -76,6 +78,16 @@ namespace Quint4Configurator.Tests
         public static string Pcl(string key)
         {
             return Text(typeof(NfcDataEntry), "Quint4Configurator.Properties.PCLRes", key);
+        }
+
+        /// <summary>
+        /// mnuNew29046xx_Click: the part's defaults, then SetNewConfig.
+        /// </summary>
+        public void NewConfiguration(string partNo)
+        {
+            new ConfigurationManager(new FileHelper(null)).LoadDeviceConfiguration(partNo, this.ViewModel.Configurator);
+            this.ViewModel.ClearKMATSettings();
+            this.ViewModel.CopyFromModelToViewModel();
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System.Linq;
 using Quint4Configurator.Model;
-using Quint4Configurator.Services;
 using Quint4Configurator.Tools;
 using Xunit;
 
@@ -10,16 +9,6 @@ namespace Quint4Configurator.Tests
     {
         private static readonly ChecksumCrc Crc = new ChecksumCrc();
 
-        /// <summary>
-        /// mnuNew29046xx_Click: the part's defaults, then SetNewConfig.
-        /// </summary>
-        private static void NewConfiguration(Bench bench, string partNo)
-        {
-            new ConfigurationManager(new FileHelper(null)).LoadDeviceConfiguration(partNo, bench.ViewModel.Configurator);
-            bench.ViewModel.ClearKMATSettings();
-            bench.ViewModel.CopyFromModelToViewModel();
-        }
-
         [Theory]
         [InlineData("2904608", "QUINT4-PS/1AC/12DC/15", "12.00")]
         [InlineData("2904623", "QUINT4-PS/3AC/24DC/40", "24.00")]
@@ -27,7 +16,7 @@ namespace Quint4Configurator.Tests
         {
             using (var bench = new Bench(Bench.NoTag))
             {
-                NewConfiguration(bench, partNo);
+                bench.NewConfiguration(partNo);
 
                 Assert.Equal(partNo, bench.ViewModel.DeviceData.PartNumber);
                 Assert.Equal(description, bench.ViewModel.DeviceData.DeviceDescription);
@@ -83,7 +72,7 @@ namespace Quint4Configurator.Tests
             using (var bench = new Bench("2904601.tag"))
             {
                 var before = bench.Tag;
-                NewConfiguration(bench, "2904600");
+                bench.NewConfiguration("2904600");
                 bench.Write();
 
                 Assert.Equal(TrafficLight.Red, bench.ViewModel.TrafficLights);
@@ -97,7 +86,7 @@ namespace Quint4Configurator.Tests
         {
             using (var bench = new Bench("2904622_locked.tag"))
             {
-                NewConfiguration(bench, "2904622");
+                bench.NewConfiguration("2904622");
                 bench.ViewModel.ReadPassword();
                 bench.ViewModel.FillDeviceDataView();
 
@@ -119,7 +108,7 @@ namespace Quint4Configurator.Tests
 
                 // mnuFactorySet_Click, standard branch
                 vm.clearPassword();
-                NewConfiguration(bench, vm.DeviceData.PartNumber);
+                bench.NewConfiguration(vm.DeviceData.PartNumber);
 
                 Assert.Equal(8000, vm.Configurator.GetIntValue(Parameters.VoutNomSetNfc) / 3);
                 Assert.Equal(1, vm.Configurator.GetIntValue(Parameters.Mode));

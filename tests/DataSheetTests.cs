@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
-using Quint4Configurator.Services;
-using Quint4Configurator.Tools;
 using Xunit;
 
 namespace Quint4Configurator.Tests
@@ -41,8 +39,7 @@ namespace Quint4Configurator.Tests
         {
             var bench = new Bench(Bench.NoTag);
             bench.ViewModel.DataSheetUrlChanged += urlChanged;
-            new ConfigurationManager(new FileHelper(null)).LoadDeviceConfiguration(partNo, bench.ViewModel.Configurator);
-            bench.ViewModel.CopyFromModelToViewModel();
+            bench.NewConfiguration(partNo);
             bench.ViewModel.Language = language;
             await bench.ViewModel.ShowDataSheet();
             return bench;
@@ -74,7 +71,7 @@ namespace Quint4Configurator.Tests
             using (var bench = await ShowDataSheet("2904600", "en"))
             {
                 Assert.Null(bench.ViewModel.DataSheetUrl);
-                Assert.Equal(string.Format(Bench.Text(typeof(ServerNotFoundException), "Quint4Configurator.Properties.PCLRes", "TXS_DatasheetNotFound"), "2904600"), bench.ViewModel.Message);
+                Assert.Equal(string.Format(Bench.Pcl("TXS_DatasheetNotFound"), "2904600"), bench.ViewModel.Message);
             }
         }
 
@@ -85,7 +82,7 @@ namespace Quint4Configurator.Tests
             using (var bench = await ShowDataSheet("2904601", "en"))
             {
                 Assert.Null(bench.ViewModel.DataSheetUrl);
-                Assert.Equal(Bench.Text(typeof(ServerNotFoundException), "Quint4Configurator.Properties.PCLRes", "TXS_ServerNotAvailable"), bench.ViewModel.Message);
+                Assert.Equal(Bench.Pcl("TXS_ServerNotAvailable"), bench.ViewModel.Message);
             }
         }
     }

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using Quint4Configurator.Model;
-using Quint4Configurator.Services;
-using Quint4Configurator.Tools;
 using Quint4ConfiguratorPcl.ViewModel;
 using Xunit;
 using Sel = Quint4ConfiguratorPcl.ViewModel.SignalisationViewModel.OutSelValue;
@@ -15,13 +13,6 @@ namespace Quint4Configurator.Tests
     /// </summary>
     public class ScreenTests
     {
-        private static void NewConfiguration(Bench bench, string partNo)
-        {
-            new ConfigurationManager(new FileHelper(null)).LoadDeviceConfiguration(partNo, bench.ViewModel.Configurator);
-            bench.ViewModel.ClearKMATSettings();
-            bench.ViewModel.CopyFromModelToViewModel();
-        }
-
         [Fact]
         public void OutputVoltageScreenWritesVoltageAndParallelMode()
         {
@@ -53,7 +44,7 @@ namespace Quint4Configurator.Tests
         {
             using (var bench = new Bench(Bench.NoTag))
             {
-                NewConfiguration(bench, partNo);
+                bench.NewConfiguration(partNo);
                 var screen = bench.ViewModel.OutputVoltage;
                 screen.ParallelMode = false;
                 screen.LeaveCommand.Execute(null);
@@ -191,7 +182,7 @@ namespace Quint4Configurator.Tests
         {
             using (var bench = new Bench(Bench.NoTag))
             {
-                NewConfiguration(bench, "2904601");
+                bench.NewConfiguration("2904601");
                 var config = bench.Configurator;
                 config.SetIntValue(Parameters.Control, 1);
                 config.SetBoolValue(Parameters.Out1_Vout, true);
@@ -216,7 +207,7 @@ namespace Quint4Configurator.Tests
         {
             using (var bench = new Bench(Bench.NoTag))
             {
-                NewConfiguration(bench, "2904601");
+                bench.NewConfiguration("2904601");
                 var config = bench.Configurator;
                 config.SetBoolValue(Parameters.Out0_RunTime2, true);
                 config.SetBoolValue(Parameters.Out0_Temp2, true);
@@ -240,7 +231,7 @@ namespace Quint4Configurator.Tests
         {
             using (var bench = new Bench(Bench.NoTag))
             {
-                NewConfiguration(bench, "2904601");
+                bench.NewConfiguration("2904601");
                 var screen = bench.ViewModel.Signalisation;
                 screen.SelectedOut1First = Sel.Uout;
                 screen.Out1ValueFirst = "95";
@@ -311,7 +302,7 @@ namespace Quint4Configurator.Tests
         {
             using (var bench = new Bench("2904622_locked.tag"))
             {
-                NewConfiguration(bench, "2904622");
+                bench.NewConfiguration("2904622");
                 bench.ViewModel.ReadPassword();
                 bench.ViewModel.FillDeviceDataView();
                 var screen = bench.ViewModel.Password;
