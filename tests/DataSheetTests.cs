@@ -17,6 +17,7 @@ namespace Quint4Configurator.Tests
         public DataSheetTests()
         {
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Port);
+            Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + Port);
             this.listener = new DownloadCenter.Listener(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "datasheets"), Port);
             this.listener.Start();
         }
