@@ -68,6 +68,15 @@ namespace Quint4Configurator.Tests
         }
 
         /// <summary>
+        /// What the screens show: the summary of each settings screen.
+        /// </summary>
+        public string Screens()
+        {
+            var vm = this.ViewModel;
+            return string.Join("|", vm.DeviceData.SummaryText, vm.OutputVoltage.SummaryText, vm.Characteristic.SummaryText, vm.Signalisation.SummaryText, vm.ControlInput.SummaryText);
+        }
+
+        /// <summary>
         /// A text of the library's (PCLRes) or the window's (Resources) resources.
         /// </summary>
         public static string Text(Type assemblyType, string resources, string key)

@@ -18,6 +18,7 @@ namespace Quint4Configurator.Tests
             {
                 bench.NewConfiguration(partNo);
 
+                Assert.Equal(TrafficLight.Grey, bench.ViewModel.TrafficLights);
                 Assert.Equal(partNo, bench.ViewModel.DeviceData.PartNumber);
                 Assert.Equal(description, bench.ViewModel.DeviceData.DeviceDescription);
                 Assert.Equal(voltage, bench.ViewModel.OutputVoltage.OutputVoltageNFC);
@@ -39,6 +40,7 @@ namespace Quint4Configurator.Tests
                     page.SelectedDevice = device;
                     Assert.Equal(device.PartNo, bench.ViewModel.DeviceData.PartNumber);
                     Assert.Equal(device.Type.Trim(), bench.ViewModel.DeviceData.DeviceDescription);
+                    Assert.Equal("", bench.ViewModel.OutputVoltage.ErrorMessage + bench.ViewModel.Characteristic.ErrorMessage + bench.ViewModel.Signalisation.ErrorMessage);
                 }
             }
         }
@@ -52,8 +54,13 @@ namespace Quint4Configurator.Tests
                 bench.Read();
                 bench.ViewModel.OutputVoltage.OutputVoltageNFC = "27.00";
                 bench.ViewModel.OutputVoltage.LeaveCommand.Execute(null);
+                string shown = bench.Screens();
                 using (var again = bench.WriteAndReadAgain())
                 {
+                    Assert.Equal(TrafficLight.Green, bench.ViewModel.TrafficLights);
+                    Assert.EndsWith(Bench.Pcl("TXS_ParametersWrite"), bench.ViewModel.Message);
+                    Assert.Equal(TrafficLight.Green, again.ViewModel.TrafficLights);
+                    Assert.Equal(shown, again.Screens());
                     Assert.Equal("27.00", again.ViewModel.OutputVoltage.OutputVoltageNFC);
                     Assert.Equal("LINE1", again.ViewModel.DeviceData.DeviceMark);
                 }
@@ -101,7 +108,7 @@ namespace Quint4Configurator.Tests
             using (var bench = new Bench("2904601.tag"))
             {
                 var vm = bench.ViewModel;
-                vm.Read();
+                bench.Read();
                 vm.OutputVoltage.OutputVoltageNFC = "27.00";
                 vm.OutputVoltage.LeaveCommand.Execute(null);
                 Assert.Equal(9000, vm.Configurator.GetIntValue(Parameters.VoutNomSetNfc) / 3);
@@ -115,6 +122,15 @@ namespace Quint4Configurator.Tests
                 Assert.False(vm.Configurator.GetBoolValue(Parameters.Out0_Temp));
                 Assert.Equal("24.00", vm.OutputVoltage.OutputVoltageNFC);
                 Assert.Equal("", vm.DeviceData.DeviceMark);
+                Assert.Equal(TrafficLight.Green, vm.TrafficLights);
+                using (var again = bench.WriteAndReadAgain())
+                {
+                    Assert.Equal(TrafficLight.Green, vm.TrafficLights);
+                    Assert.Equal(TrafficLight.Green, again.ViewModel.TrafficLights);
+                    Assert.Equal("24.00", again.ViewModel.OutputVoltage.OutputVoltageNFC);
+                    Assert.Equal("30", again.ViewModel.Signalisation.Out2AnalogEnd);
+                    Assert.Equal("0.1", again.ViewModel.ControlInput.DelayON);
+                }
             }
         }
     }

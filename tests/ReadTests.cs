@@ -14,9 +14,10 @@ namespace Quint4Configurator.Tests
             using (var bench = new Bench("2904601.tag"))
             {
                 var vm = bench.ViewModel;
-                vm.Read();
+                bench.Read();
 
                 Assert.Equal(TrafficLight.Green, vm.TrafficLights);
+                Assert.EndsWith(Bench.Pcl("TXS_ParametersRead"), vm.Message);
                 Assert.Equal("2904601", vm.DeviceData.PartNumber);
                 Assert.Equal("29046010124" + "12A1234", vm.DeviceData.SerialNumber);
                 Assert.Equal("QUINT4-PS/1AC/24DC/10", vm.DeviceData.DeviceDescription);
@@ -24,6 +25,9 @@ namespace Quint4Configurator.Tests
                 Assert.Equal("LINE1", vm.DeviceData.DeviceMark);
                 Assert.True(vm.Characteristic.HicupEnabled);
                 Assert.Equal(SignalisationViewModel.OutSelValue.Temp, vm.Signalisation.SelectedOut1First);
+                Assert.Equal(SignalisationViewModel.OutSelValue.Uout, vm.Signalisation.SelectedOut3First);
+                Assert.Equal("95", vm.Signalisation.Out3ValueFirst);
+                Assert.Equal("0.1", vm.ControlInput.DelayON);
                 Assert.False(vm.DeviceData.PasswordProtection);
             }
         }

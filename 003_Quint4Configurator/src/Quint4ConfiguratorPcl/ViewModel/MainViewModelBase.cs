@@ -2390,13 +2390,13 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 switch (nMode)
                 {
                     case 0:
-                        this.Signalisation.Out2AnalogUoutEnabled = true;
+                        this.Signalisation.Out2AnalogOutTypeSelected = PCLRes.TXS_UOut;
                         break;
                     case 1:
-                        this.Signalisation.Out2AnalogIoutEnabled = true;
+                        this.Signalisation.Out2AnalogOutTypeSelected = PCLRes.TXS_IOut;
                         break;
                     case 2:
-                        this.Signalisation.Out2AnalogPoutEnabled = true;
+                        this.Signalisation.Out2AnalogOutTypeSelected = PCLRes.TXS_POutP;
                         break;
                 }
 
