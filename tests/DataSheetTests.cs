@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using Xunit;
+using Language = Quint4ConfiguratorPcl.ViewModel.SettingsViewModel.LangSelValue;
 
 namespace Quint4Configurator.Tests
 {
@@ -36,12 +37,15 @@ namespace Quint4Configurator.Tests
             return port;
         }
 
-        private static async Task<Bench> ShowDataSheet(string partNo, string language, EventHandler urlChanged = null)
+        /// <summary>
+        /// The language is chosen on the settings screen.
+        /// </summary>
+        private static async Task<Bench> ShowDataSheet(string partNo, Language language, EventHandler urlChanged = null)
         {
             var bench = new Bench(Bench.NoTag);
             bench.ViewModel.DataSheetUrlChanged += urlChanged;
             bench.NewConfiguration(partNo);
-            bench.ViewModel.Language = language;
+            bench.ViewModel.Settings.SelectedLanguage = language;
             await bench.ViewModel.ShowDataSheet();
             return bench;
         }
@@ -50,7 +54,7 @@ namespace Quint4Configurator.Tests
         public async Task DataSheetInTheUsersLanguage()
         {
             bool raised = false;
-            using (var bench = await ShowDataSheet("2904601", "de-DE", (s, e) => raised = true))
+            using (var bench = await ShowDataSheet("2904601", Language.GERMAN, (s, e) => raised = true))
             {
                 Assert.Equal(this.listener.BaseUrl + "2904601/de.pdf", bench.ViewModel.DataSheetUrl);
                 Assert.True(raised);
@@ -60,7 +64,7 @@ namespace Quint4Configurator.Tests
         [Fact]
         public async Task LanguageTheProductLacksFallsBackToEnglish()
         {
-            using (var bench = await ShowDataSheet("2904622", "ja"))
+            using (var bench = await ShowDataSheet("2904622", Language.JAPANESE))
             {
                 Assert.Equal(this.listener.BaseUrl + "2904622/en.pdf", bench.ViewModel.DataSheetUrl);
             }
@@ -69,7 +73,7 @@ namespace Quint4Configurator.Tests
         [Fact]
         public async Task ProductWithoutDataSheetIsNamedInTheMessage()
         {
-            using (var bench = await ShowDataSheet("2904600", "en"))
+            using (var bench = await ShowDataSheet("2904600", Language.ENGLISH))
             {
                 Assert.Null(bench.ViewModel.DataSheetUrl);
                 Assert.Equal(string.Format(Bench.Pcl("TXS_DatasheetNotFound"), "2904600"), bench.ViewModel.Message);
@@ -80,7 +84,7 @@ namespace Quint4Configurator.Tests
         public async Task ServerThatDoesNotAnswerIsReported()
         {
             this.listener.Stop();
-            using (var bench = await ShowDataSheet("2904601", "en"))
+            using (var bench = await ShowDataSheet("2904601", Language.ENGLISH))
             {
                 Assert.Null(bench.ViewModel.DataSheetUrl);
                 Assert.Equal(Bench.Pcl("TXS_ServerNotAvailable"), bench.ViewModel.Message);

@@ -4,6 +4,7 @@ using Quint4Configurator.Services;
 using Quint4Configurator.Tools;
 using Quint4Configurator.View;
 using Quint4Configurator.ViewModel;
+using Quint4ConfiguratorPcl.ViewModel;
 using System;
 using System.Diagnostics;
 using System.Globalization;
@@ -82,6 +83,22 @@ namespace Quint4Configurator
 
             viewModel.Language = Properties.Settings.Default["CurrentLanguage"].ToString();
             viewModel.DataPath = configDataPath;
+            int savedLanguage = Array.IndexOf(SettingsViewModel.LanguageCodes, viewModel.Language);
+            if (savedLanguage >= 0)
+            {
+                viewModel.Settings.SelectedLanguage = (SettingsViewModel.LangSelValue)savedLanguage;
+            }
+
+            // Leaving the settings screen keeps its language and data folder for the next start.
+            viewModel.Settings.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == "Visible" && !viewModel.Settings.Visible)
+                {
+                    Properties.Settings.Default["CurrentLanguage"] = viewModel.Language;
+                    Properties.Settings.Default["DataPath"] = viewModel.DataPath;
+                    Properties.Settings.Default.Save();
+                }
+            };
 
             Version version = Assembly.GetEntryAssembly().GetName().Version;
             string build = string.Format("v{0}.{1}.{2}.{3}",

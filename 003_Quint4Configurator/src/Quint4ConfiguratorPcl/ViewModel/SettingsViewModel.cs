@@ -21,6 +21,12 @@ namespace Quint4ConfiguratorPcl.ViewModel
             CHINESE
         }
 
+        /// <summary>
+        /// The language code of each LangSelValue, in its order: what the main view model's
+        /// Language holds and the window keeps in its settings.
+        /// </summary>
+        public static readonly string[] LanguageCodes = { "de", "en", "ru", "ja", "zh" };
+
         #region private members
         private MainViewModelBase mainViewModel;
 
@@ -87,7 +93,11 @@ namespace Quint4ConfiguratorPcl.ViewModel
         public LangSelValue SelectedLanguage
         {
             get { return this.selectedLanguage; }
-            set { this.SetProperty(ref this.selectedLanguage, value); }
+            set
+            {
+                this.SetProperty(ref this.selectedLanguage, value);
+                this.mainViewModel.Language = LanguageCodes[(int)value];
+            }
         }
 
         /// <summary>
