@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Quint4Configurator.Model;
 using Quint4Configurator.Tools;
@@ -85,6 +86,24 @@ namespace Quint4Configurator.Tests
                 Assert.Equal(TrafficLight.Red, bench.ViewModel.TrafficLights);
                 Assert.Equal(new NfcException(NfcError.WrongDeviceType).Message, bench.ViewModel.Message);
                 Assert.Equal(before, bench.Tag);
+            }
+        }
+
+        [Fact]
+        public void TagLostDuringWriteIsReported()
+        {
+            using (var bench = new Bench("2904601.tag"))
+            {
+                bench.Read();
+                bench.Configurator.ProgressChanged += (s, e) =>
+                {
+                    if (bench.Configurator.Progress == 50 && bench.ViewModel.Message == Bench.Pcl("TXS_Writing"))
+                        File.Delete(bench.TagFile);
+                };
+                bench.Write();
+
+                Assert.Equal(TrafficLight.Red, bench.ViewModel.TrafficLights);
+                Assert.Equal(new NfcException(NfcError.ReadFailedWriteCanceled).Message, bench.ViewModel.Message);
             }
         }
 

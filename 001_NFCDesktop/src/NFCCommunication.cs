@@ -72,6 +72,7 @@ namespace NFCDesktop
                 // The timer fires on a thread-pool thread, and timeout() only sets the flag. The
                 // loop sees it at its next check, so it can run up to one wait past the 10 s.
                 timer.Enabled = true;
+                timer.Elapsed -= new ElapsedEventHandler(timeout);
                 timer.Elapsed += new ElapsedEventHandler(timeout);
                 TimeoutOccured = false;
 
@@ -381,8 +382,8 @@ namespace NFCDesktop
         }
 
         /// <summary>
-        /// Exceptions from either path are caught here and not passed on. After one on TWN4, the
-        /// reader is reconnected.
+        /// Exceptions from either path are passed on to the caller. After one on TWN4, the reader
+        /// is reconnected first.
         /// </summary>
         public void WriteBlock(int address, byte[] data)
         {
@@ -397,6 +398,7 @@ namespace NFCDesktop
             {
                 if (TypeOfReader == ReaderType.TYP_TWN4)
                     Reader.TWN4_USBconnect();
+                throw;
             }
         }
 

@@ -75,7 +75,7 @@ namespace NFCDesktop
 
         public void TWN4_USBDisconnect()
         {
-            if (TWNPort.IsOpen == true)
+            if (TWNPort != null && TWNPort.IsOpen == true)
             {
                 LEDOff(LED_TYPE.LED_RED);
                 TWNPort.Close();
@@ -299,10 +299,16 @@ namespace NFCDesktop
             if (Key.GetValue(ValueName) != null)
                 ValueData = Key.GetValue(ValueName).ToString();
             else
+            {
+                Key.Close();
                 return ("");
+            }
 
             if (ValueData == "")
+            {
+                Key.Close();
                 return ("");
+            }
 
             if (Key.GetValueKind(ValueName) != RegistryValueKind.String)
                 ValueData = "";
