@@ -386,6 +386,7 @@ namespace Quint4Configurator
             DoEvents();
 
             WriteTimer.Enabled = true;
+            WriteTimer.Elapsed -= new ElapsedEventHandler(WriteTimerElapsed);
             WriteTimer.Elapsed += new ElapsedEventHandler(WriteTimerElapsed);
             btnRead.Foreground = new SolidColorBrush(Colors.Black);
 
@@ -508,6 +509,7 @@ namespace Quint4Configurator
 
                     DoEvents();
                     ReadTimer.Enabled = true;
+                    ReadTimer.Elapsed -= new ElapsedEventHandler(ReadTimerElapsed);
                     ReadTimer.Elapsed += new ElapsedEventHandler(ReadTimerElapsed);
                     btnRead.Background = new SolidColorBrush(Color.FromArgb(255, 236, 237, 237));
                     btnWrite.Foreground = new SolidColorBrush(Colors.Black);

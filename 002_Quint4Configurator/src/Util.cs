@@ -157,6 +157,7 @@ namespace Quint4Configurator
         /// <param name="PartNo">Part number of device.</param>
         public void SaveProfile(string FileName, string PartNo, PowerSupplyConfigurator config)
         {
+            XmlTextWriter writer = null;
             try
             {
                 bool bIsNewFile = false;
@@ -167,7 +168,7 @@ namespace Quint4Configurator
                     bIsNewFile = true;
                 }
 
-                var writer = new XmlTextWriter(FileName, System.Text.Encoding.UTF8);
+                writer = new XmlTextWriter(FileName, System.Text.Encoding.UTF8);
                 writer.WriteStartDocument(true);
                 writer.Formatting = Formatting.Indented;
                 writer.Indentation = 2;
@@ -202,6 +203,8 @@ namespace Quint4Configurator
             }
             catch (Exception)
             {
+                if (writer != null)
+                    writer.Close();
                 this.viewModel.Message = Resources.TX_ErrWriteProfile;
                 this.viewModel.TrafficLights = TrafficLight.Red;
             }
@@ -249,32 +252,34 @@ namespace Quint4Configurator
         }
 
         /// <summary>
-        /// Unlike SaveProfile, this method has no catch, so writer errors reach the caller. The
-        /// part number comes from the view model, not from config.
+        /// Unlike SaveProfile, this method has no catch, so writer errors reach the caller once the
+        /// file is closed. The part number comes from the view model, not from config.
         /// </summary>
         public void SaveDeviceDescription(string FileName, PowerSupplyConfigurator config)
         {
-            XmlTextWriter writer = new XmlTextWriter(FileName, System.Text.Encoding.UTF8);
-            writer.WriteStartDocument(true);
-            writer.Formatting = Formatting.Indented;
-            writer.Indentation = 2;
-            writer.WriteStartElement("Parameters");
-
-            writer.WriteAttributeString("PartNumber", this.viewModel.DeviceData.PartNumber);
-
-            for (int index = 0; index < config.ActualData.Length; index++)
+            using (XmlTextWriter writer = new XmlTextWriter(FileName, System.Text.Encoding.UTF8))
             {
-                var pParameterString = ((Parameters)index).ToString();
-                var pCurrParameter = (Parameters)Enum.Parse(typeof(Parameters), pParameterString);
-                var nAddress = pCurrParameter.GetHashCode();
+                writer.WriteStartDocument(true);
+                writer.Formatting = Formatting.Indented;
+                writer.Indentation = 2;
+                writer.WriteStartElement("Parameters");
 
-                createDescriptionNode(config.ActualData[nAddress], writer, pParameterString);
+                writer.WriteAttributeString("PartNumber", this.viewModel.DeviceData.PartNumber);
+
+                for (int index = 0; index < config.ActualData.Length; index++)
+                {
+                    var pParameterString = ((Parameters)index).ToString();
+                    var pCurrParameter = (Parameters)Enum.Parse(typeof(Parameters), pParameterString);
+                    var nAddress = pCurrParameter.GetHashCode();
+
+                    createDescriptionNode(config.ActualData[nAddress], writer, pParameterString);
+                }
+
+                // Write result element, end document and close file.
+                writer.WriteEndElement();
+                writer.WriteEndDocument();
+                writer.Close();
             }
-
-            // Write result element, end document and close file.
-            writer.WriteEndElement();
-            writer.WriteEndDocument();
-            writer.Close();
         }
 
         /// <summary>
