@@ -100,10 +100,9 @@ namespace Quint4Configurator.Model {
                     try {
                         byte[] delta = nfc.ReadBlock(i);
                         if (delta == null) {
-                            // A null block counts as a failed attempt without raising an error; if
-                            // every attempt returns null, the block stays zero and no error is
-                            // raised.
-                            continue;
+                            // A null block counts as a failed attempt; if every attempt returns
+                            // null, the read fails as below.
+                            throw new NfcException(NfcError.GeneralError);
                         }
                         Buffer.BlockCopy(delta, 0, data, i * 4, 4);
                     } catch (NfcException e) {

@@ -44,8 +44,8 @@ namespace Quint4Configurator.Model {
                 } else {
                     MvxTrace.Trace(MvxTraceLevel.Diagnostic, "Device specific data not overwritten");
                 }
-                // The last block reports 99 (127 * 100 / 128), so progress never reaches 100.
-                Progress = (i * 100)/NumberOfBlocks;
+                // The last block reports 100 (128 * 100 / 128).
+                Progress = ((i + 1) * 100)/NumberOfBlocks;
             }
         }
     }

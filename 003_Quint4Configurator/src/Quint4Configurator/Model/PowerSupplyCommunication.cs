@@ -4196,7 +4196,8 @@ namespace Quint4Configurator.Model
                     this.Buffer = SerializeToByteStream(this.Data);
                     WriteAll(this.Buffer);
                 }
-                // Skipped when any step above throws, and so is the NfcTagDetected relay below.
+                // When any step above throws, the catch below disconnects and the NfcTagDetected
+                // relay is skipped.
                 this.nfc.Disconnect();
 
                 // Relays the original EventArgs to this class's subscribers only after a completed
@@ -4215,6 +4216,7 @@ namespace Quint4Configurator.Model
                 // replaced here by the exception message.
                 TrafficLight = TrafficLight.Red; 
                 this.Status = ex.Message;
+                this.nfc.Disconnect();
             }
             catch (Exception ex)
             {
@@ -4223,6 +4225,7 @@ namespace Quint4Configurator.Model
                 // Red and the exception message.
                 TrafficLight = TrafficLight.Red; 
                 this.Status = ex.Message;
+                this.nfc.Disconnect();
             }
             
         }
@@ -4366,7 +4369,7 @@ namespace Quint4Configurator.Model
                 //Check checksums in file content
                 if (this.IsCorrectScan(buffer))
                 {
-                    string readingTime = DateTime.Now.ToString("hh:mm:ss");
+                    string readingTime = DateTime.Now.ToString("HH:mm:ss");
 
                     // Skipped in the password pass. There the read is only one step of the merge,
                     // and its status line would otherwise announce a plain read.
@@ -4445,7 +4448,7 @@ namespace Quint4Configurator.Model
                 // after this call would not be covered by the checksum pass.
                 this.checksumCrc.BuildAllChecksums(buffer);
                 this.nfcWriter.Write(buffer);
-                string writingTime = DateTime.Now.ToString("hh:mm:ss");
+                string writingTime = DateTime.Now.ToString("HH:mm:ss");
                 Status = writingTime + " - " + Properties.PCLRes.TXS_ParametersWrite;
                 // Not the final state of a successful write: nfc_NfcTagDetected sets Green after
                 // Disconnect.

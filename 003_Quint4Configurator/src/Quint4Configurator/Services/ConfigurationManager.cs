@@ -38,7 +38,7 @@ namespace Quint4Configurator.Services
                         if (filename.EndsWith(fileExtension))
 
                             configurationNames.Add(
-                                filename.Substring(0, filename.IndexOf(fileExtension)));
+                                filename.Substring(0, filename.LastIndexOf(fileExtension)));
             return configurationNames;
         }
 

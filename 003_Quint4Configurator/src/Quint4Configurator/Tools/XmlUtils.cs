@@ -20,7 +20,7 @@ namespace Quint4Configurator.Tools
             catch (XmlException exception)
             {
                 MvxTrace.Error("The input XML is not well-formed", input);
-                throw new ArgumentException("The input XML is not well-formed", input, exception);
+                throw new ArgumentException("The input XML is not well-formed", nameof(input), exception);
             }
         }
 
