@@ -90,6 +90,21 @@ namespace Quint4Configurator.Tests
         }
 
         [Fact]
+        public void WriteOfAnUnreadableFieldIsRefused()
+        {
+            using (var bench = new Bench("2904601.tag"))
+            {
+                var before = bench.Tag;
+                bench.NewConfiguration("2904601");
+                bench.ViewModel.OutputVoltage.OutputVoltageDrop = "-";
+                bench.Write();
+
+                Assert.Equal(TrafficLight.Red, bench.ViewModel.TrafficLights);
+                Assert.Equal(before, bench.Tag);
+            }
+        }
+
+        [Fact]
         public void TagLostDuringWriteIsReported()
         {
             using (var bench = new Bench("2904601.tag"))
@@ -147,6 +162,7 @@ namespace Quint4Configurator.Tests
                     Assert.Equal(TrafficLight.Green, vm.TrafficLights);
                     Assert.Equal(TrafficLight.Green, again.ViewModel.TrafficLights);
                     Assert.Equal("24.00", again.ViewModel.OutputVoltage.OutputVoltageNFC);
+                    Assert.Equal(1, again.Configurator.GetIntValue(Parameters.Mode));
                     Assert.Equal("30", again.ViewModel.Signalisation.Out2AnalogEnd);
                     Assert.Equal("0.1", again.ViewModel.ControlInput.DelayON);
                 }

@@ -76,6 +76,12 @@ namespace Quint4Configurator.Tests
                 Assert.Equal(TrafficLight.Red, vm.TrafficLights);
                 Assert.Equal(new NfcException(NfcError.ChecksumError).Message, vm.Message);
                 Assert.Null(vm.DeviceData.PartNumber);
+
+                vm.StartPage.Visible = true;
+                vm.StartPage.ReadCommand.Execute(null);
+                Assert.True(vm.StartPage.Visible);
+                Assert.Equal(TrafficLight.Red, vm.StartPage.TrafficLightsStart);
+                Assert.Equal(new NfcException(NfcError.ChecksumError).Message, vm.StartPage.Message);
             }
         }
     }

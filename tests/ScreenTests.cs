@@ -21,6 +21,8 @@ namespace Quint4Configurator.Tests
                 bench.Read();
                 var screen = bench.ViewModel.OutputVoltage;
                 screen.OutputVoltageNFC = "26.50";
+                screen.OutputVoltageDrop = "-0.30";
+                Assert.Contains(Bench.Pcl("TXS_SummaryVoltageDrop") + " = -0.30 V", screen.AppSummaryText);
                 screen.ParallelMode = true;
                 screen.LeaveCommand.Execute(null);
 
@@ -72,6 +74,11 @@ namespace Quint4Configurator.Tests
                 Assert.Throws<ArgumentException>(() => screen.OutputVoltageNFC = "2x.5");
                 Assert.Equal(string.Format(Bench.Pcl("TXT_IllegalChar"), "x"), screen.ErrorMessage);
 
+                Assert.Throws<ArgumentException>(() => screen.OutputVoltageMin = "20.00");
+                Assert.Throws<ArgumentException>(() => screen.OutputVoltageMax = "35.00");
+                Assert.Equal("23.90", screen.OutputVoltageMin);
+                Assert.Equal("29.60", screen.OutputVoltageMax);
+
                 string message, cut;
                 Assert.False(bench.ViewModel.ValidateDoubleValue(out message, "24x5", out cut, "0", "30"));
                 Assert.Equal("24", cut);
@@ -85,8 +92,10 @@ namespace Quint4Configurator.Tests
             {
                 bench.Read();
                 var screen = bench.ViewModel.Characteristic;
+                screen.FuseCommand.Execute(null);
+                Assert.False(screen.HicupEnabled);
+                // the radio group clears the button it leaves
                 screen.HicupEnabled = false;
-                screen.FusemodeEnabled = true;
                 screen.DelayTime = "2.5";
                 screen.FuseCurrentPercent = "80";
                 screen.FuseCurrentDerated = true;
@@ -99,6 +108,7 @@ namespace Quint4Configurator.Tests
                 Assert.True(config.GetBoolValue(Parameters.FusePowerReference));
                 Assert.True(config.GetBoolValue(Parameters.PowerBoost));
                 Assert.False(config.GetBoolValue(Parameters.ExtraBoost));
+                Assert.StartsWith(Bench.Pcl("TXS_SummaryFuseMode"), screen.AppSummaryText);
                 Assert.Contains(Bench.Pcl("TXS_SummaryDelayTime") + " = 2.5 s", screen.AppSummaryText);
                 Assert.Contains(Bench.Pcl("TXS_SummaryCurrent") + " = 80 %", screen.AppSummaryText);
                 using (var again = bench.WriteAndReadAgain())
@@ -120,6 +130,12 @@ namespace Quint4Configurator.Tests
             {
                 bench.Read();
                 var screen = bench.ViewModel.ControlInput;
+                var changed = new System.Collections.Generic.List<string>();
+                screen.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+                screen.SelectedDelayON = "2.0";
+                screen.SelectedDelayOFF = "1.0";
+                Assert.Contains("SelectedDelayON", changed);
+                Assert.Contains("SelectedDelayOFF", changed);
                 screen.OnPSUGNDOff = false;
                 screen.OnPSUGNDOn = true;
                 screen.DelayON = "2.5";
@@ -245,7 +261,26 @@ namespace Quint4Configurator.Tests
                 Assert.Contains("> 95%", lines[0]);
                 Assert.Contains("< 80%", lines[1]);
                 Assert.DoesNotContain("95", lines[1]);
-                Assert.StartsWith("Out 13/14:", lines[2]);
+                Assert.StartsWith("Out 13/14: " + Bench.Pcl("TXS_SummaryOutClosedIf"), lines[2], StringComparison.OrdinalIgnoreCase);
+            }
+        }
+
+        [Fact]
+        public void Out2BackToAnalogStartsOnPowerAlone()
+        {
+            using (var bench = new Bench(Bench.NoTag))
+            {
+                bench.NewConfiguration("2904601");
+                var screen = bench.ViewModel.Signalisation;
+                screen.Out2AnalogOutTypeSelected = Bench.Pcl("TXS_IOut");
+                screen.Out2Analog = false;
+                screen.Out2Digital = true;
+                screen.Out2Digital = false;
+                screen.Out2Analog = true;
+
+                Assert.Equal(Bench.Pcl("TXS_POutP"), screen.Out2AnalogOutTypeSelected);
+                Assert.False(screen.Out2AnalogIoutEnabled);
+                Assert.Contains("(0W - 240W)", screen.AppSummaryText);
             }
         }
 

@@ -249,7 +249,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                 UiCharacteristicsDisabled = !value;
                 SetProperty(ref uiCharacteristicsEnabled, value);
-                Characteristic = Characteristic.UICharacteristic; 
+                if (value) Characteristic = Characteristic.UICharacteristic;
                 DataChanged();
             }
         }
@@ -289,7 +289,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                 FusemodeDisabled = !value;
                 SetProperty(ref fusemodeEnabled, value);
-                Characteristic = Characteristic.FuseModel; 
+                if (value) Characteristic = Characteristic.FuseModel;
                 DataChanged();
             }
         }
@@ -340,7 +340,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                 HicupDisabled = !value;
                 SetProperty(ref hicupEnabled, value);
-                Characteristic = Characteristic.Hicup;
+                if (value) Characteristic = Characteristic.Hicup;
                 DataChanged();
             }
         }
@@ -761,16 +761,22 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
         private void UICharMode()
         {
+            FusemodeEnabled = false;
+            HicupEnabled = false;
             UiCharacteristicsEnabled = true;   
         }
 
         private void HiccupMode()
         {
+            UiCharacteristicsEnabled = false;
+            FusemodeEnabled = false;
             HicupEnabled = true;   
         }
 
         private void FuseMode()
         {
+            UiCharacteristicsEnabled = false;
+            HicupEnabled = false;
             FusemodeEnabled = true;  
         }
 

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows.Input;
 
 namespace Quint4ConfiguratorPcl.ViewModel
@@ -222,7 +223,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
         /// Validates a picker value against minValue..maxValue and stores it in target only if it
         /// passes; otherwise records the error and throws.
         /// </summary>
-        private void UpdateDoubleValue(string value, double minValue, double maxValue, ref string target)
+        private void UpdateDoubleValue(string value, double minValue, double maxValue, ref string target, [CallerMemberName] string propertyName = null)
         {
             string errorMessage = string.Empty;
 
@@ -232,7 +233,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
             // The out parameter replaces value, so the validated form is what gets stored.
             if (mainViewModel.ValidateDoubleValue(out errorMessage, value, out value, min, max))
             {
-                this.SetProperty(ref target, value);
+                this.SetProperty(ref target, value, propertyName);
                 ErrorMessage = string.Empty;
                 mainViewModel.ErrorExist = false;
                 DataChanged();

@@ -13,6 +13,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
         private string productName;
         private string productCopyright;
         private string productBuild;
+        private string information;
 
         private bool visible;
         #region Konstruktoren
@@ -94,17 +95,13 @@ namespace Quint4ConfiguratorPcl.ViewModel
             }
         }
 
-        /// <summary>
-        /// Information shares its backing field with ProductBuild, so setting either one changes
-        /// both.
-        /// </summary>
         public string Information
         {
-            get { return this.productBuild; }
+            get { return this.information; }
 
             set
             {
-                this.SetProperty(ref this.productBuild, value);
+                this.SetProperty(ref this.information, value);
             }
         }
 

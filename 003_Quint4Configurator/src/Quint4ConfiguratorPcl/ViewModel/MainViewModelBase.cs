@@ -284,6 +284,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
             {
                 this.Message = ex.Message;
                 this.TrafficLights = TrafficLight.Red;
+                throw;
             }
         }
 
@@ -1722,6 +1723,9 @@ namespace Quint4ConfiguratorPcl.ViewModel
         /// </summary>
         private void FillCharacteristicsView()
         {
+            this.Characteristic.UiCharacteristicsEnabled = false;
+            this.Characteristic.FusemodeEnabled = false;
+            this.Characteristic.HicupEnabled = false;
             this.Characteristic.UiCharacteristicsDisabled = true;
             this.Characteristic.FusemodeDisabled = true;
             this.Characteristic.HicupDisabled = true;
@@ -4340,7 +4344,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 }
                 else if (article.Voltage == 110)
                 {
-                    this.Configurator.SetDoubleValue(Parameters.VoPotiMinSet, 10989);
+                    this.Configurator.SetDoubleValue(Parameters.VoPotiMinSet, 109898);
                     this.Configurator.SetDoubleValue(Parameters.VoPotiMaxSet, 135099);
                 }
                 else

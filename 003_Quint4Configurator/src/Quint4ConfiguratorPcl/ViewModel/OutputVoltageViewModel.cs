@@ -117,8 +117,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 {
                     if (drop != -0.05)
                     {
-                        // The value is labeled in mV here, but Summary shows the same string in V.
-                        parameters.Add(String.Format(PCLRes.TXS_SummaryVoltageDrop + " = {0} {1}", this.OutputVoltageDrop, "mV"));
+                        parameters.Add(String.Format(PCLRes.TXS_SummaryVoltageDrop + " = {0} {1}", this.OutputVoltageDrop, "V"));
                     } 
                 }
             }
@@ -128,7 +127,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 {
                     if (drop != -0.1)
                     {
-                        parameters.Add(String.Format(PCLRes.TXS_SummaryVoltageDrop + " = {0} {1}", this.OutputVoltageDrop, "mV"));
+                        parameters.Add(String.Format(PCLRes.TXS_SummaryVoltageDrop + " = {0} {1}", this.OutputVoltageDrop, "V"));
                     } 
                 }
             }
@@ -314,9 +313,6 @@ namespace Quint4ConfiguratorPcl.ViewModel
             get { return this.outputVoltageMin; }
             set
             {
-                // Min and Max are stored before they are checked, so a value that fails validation
-                // is kept even though the setter throws.
-                this.SetProperty(ref this.outputVoltageMin, value);
                 string error = "";
                 if (!mainViewModel.ValidateDoubleValue(out error, value, out value, this.OutputVoltageMinMin, this.OutputVoltageMinMax))
                 {
@@ -329,6 +325,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     mainViewModel.ErrorExist = false;
                     this.ErrorMessage = "";
                 }
+                this.SetProperty(ref this.outputVoltageMin, value);
                 DataChanged();
             }
         }
@@ -342,7 +339,6 @@ namespace Quint4ConfiguratorPcl.ViewModel
             get { return this.outputVoltageMax; }
             set
             { 
-                this.SetProperty(ref this.outputVoltageMax, value);
                 string error = "";
                 if (!mainViewModel.ValidateDoubleValue(out error, value, out value, this.OutputVoltageMaxMin, this.OutputVoltageMaxMax))
                 {
@@ -355,6 +351,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     mainViewModel.ErrorExist = false;
                     this.ErrorMessage = "";
                 }
+                this.SetProperty(ref this.outputVoltageMax, value);
                 DataChanged();
             }
         }

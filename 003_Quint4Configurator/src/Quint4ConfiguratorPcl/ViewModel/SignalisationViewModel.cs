@@ -877,9 +877,9 @@ namespace Quint4ConfiguratorPcl.ViewModel
         {
             if (outInvertValue == OutInvertValue.HIGH)
             {
-                return PCLRes.TXS_SummaryOutOpenIf;
+                return PCLRes.TXS_SummaryOutClosedIf;
             }
-            return PCLRes.TXS_SummaryOutClosedIf;
+            return PCLRes.TXS_SummaryOutOpenIf;
         }
 
         private string CreateOut2AnalogSummary()
@@ -944,7 +944,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
         /// </summary>
         private string CreateOutDigitalSimpleCondition(string outputValue, OutSelValue outputType, string outputUnit)
         {            
-            if (outputType == OutSelValue.Temp || outputType == OutSelValue.Uin || outputType == OutSelValue.UoutOVP)
+            if (outputType == OutSelValue.Temp || outputType == OutSelValue.Uin || outputType == OutSelValue.UoutOVP || outputType == OutSelValue.AC3)
             {
                 return ShortMode(outputType);
             }
@@ -1140,9 +1140,10 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     {
                         headText = ShortMode(first.OutSelect) + " < " + tmpFirst + unit;
                     }
-                    // With an AND link, the first condition line is added in the AND branch below
-                    // together with "AND", so it is skipped here to avoid printing it twice.
-                    if (this.selectedOut2Connection != OutConnectValue.AND)
+                    // With an AND link to a second quantity, the first condition line is added in
+                    // the AND branch below together with "AND", so it is skipped here to avoid
+                    // printing it twice.
+                    if (this.selectedOut2Connection != OutConnectValue.AND || this.SelectedOut2Second == OutSelValue.None)
                     {
                         sumText.Add(headText);
                     }                                        
@@ -1158,7 +1159,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     unit = " % ";
                 }
 
-                if (second.OutSelect != OutSelValue.None && this.selectedOut2Connection == OutConnectValue.AND)
+                if (Out2Analog == false && second.OutSelect != OutSelValue.None && this.selectedOut2Connection == OutConnectValue.AND)
                 {
                     headText = headText + " " + PCLRes.TXS_AND;
                     sumText.Add(headText);
@@ -1857,7 +1858,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 //Special Case: Analog=true, Out2AnalogPoutEnabled=false => set Out2AnalogPoutEnabled=true
                 if (value) 
                 {              
-                    Out2AnalogPoutEnabled = true;
+                    Out2AnalogOutTypeSelected = PCLRes.TXS_POutP;
                     RaisePropertyChanged(() => Out2AnalogPoutEnabled);
                 }
                     
@@ -2883,15 +2884,15 @@ namespace Quint4ConfiguratorPcl.ViewModel
             {
                 if (value == PCLRes.TXS_UOut)
                 {
-                    this.Out2AnalogUoutEnabled = true;
                     this.Out2AnalogIoutEnabled = false;
                     this.Out2AnalogPoutEnabled = false;
+                    this.Out2AnalogUoutEnabled = true;
                 }
                 else if (value == PCLRes.TXS_IOut)
                 {
                     this.Out2AnalogUoutEnabled = false;
-                    this.Out2AnalogIoutEnabled = true;
                     this.Out2AnalogPoutEnabled = false;
+                    this.Out2AnalogIoutEnabled = true;
                 }
                 else if (value == PCLRes.TXS_POutP)
                 {

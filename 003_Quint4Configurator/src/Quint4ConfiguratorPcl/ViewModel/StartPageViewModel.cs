@@ -258,8 +258,9 @@ namespace Quint4ConfiguratorPcl.ViewModel
                     this.Message = e.Message;
                 }
                 this.TrafficLightsStart = TrafficLight.Red;
+                mainViewModel.ErrorExist = true;
             }
-            // These steps also run after a caught NFC error; Leave still keeps the page open if
+            // These steps also run after a caught NFC error; Leave then keeps the page open, since
             // ErrorExist is set.
             this.mainViewModel.VisibleRead = true;
             this.mainViewModel.VisibleWrite = true;
