@@ -1,6 +1,4 @@
 using System;
-using System.IO.Ports;
-using System.Linq;
 using System.Text;
 using System.Timers;
 
@@ -72,8 +70,8 @@ namespace NFCDesktop
                 // The timer fires on a thread-pool thread, and timeout() only sets the flag. The
                 // loop sees it at its next check, so it can run up to one wait past the 10 s.
                 timer.Enabled = true;
-                timer.Elapsed -= new ElapsedEventHandler(timeout);
-                timer.Elapsed += new ElapsedEventHandler(timeout);
+                timer.Elapsed -= timeout;
+                timer.Elapsed += timeout;
                 TimeoutOccured = false;
 
                 while (fail && !TimeoutOccured)
@@ -176,8 +174,7 @@ namespace NFCDesktop
         
         public byte[] ReadBlock(int address)
         {
-            byte[] data = new byte[4];
-            string sdata = String.Empty;
+            byte[] data;
 
             if (TypeOfReader == ReaderType.TYP_CR95H)
                 data = ReadBlockCR95H(address);
@@ -189,10 +186,8 @@ namespace NFCDesktop
         private byte[] ReadBlockCR95H(int address)
         {
             bool fail = false;
-            byte[] data = new byte[4];
-            string sdata = String.Empty;
             string Address = getAdr(address);
-            data = ReadDataBlock(Address, ref fail);
+            byte[] data = ReadDataBlock(Address, ref fail);
             if (fail)
             {
                 throw new NfcException(NfcError.ReadFailedWriteCanceled);
@@ -202,10 +197,8 @@ namespace NFCDesktop
         private byte[] ReadBlockTWN4(int address)
         {
             bool fail = false;
-            byte[] data = new byte[4];
-            string sdata = String.Empty;
             // The address is truncated to 16 bits.
-            data = Reader.TWN4_ReadSingleBlock((ushort)address, ref fail);
+            byte[] data = Reader.TWN4_ReadSingleBlock((ushort)address, ref fail);
             if (fail)
             {
                 throw new NfcException(NfcError.ReadFailedWriteCanceled);
@@ -221,7 +214,7 @@ namespace NFCDesktop
         /// {0x01,0x02,0xAB,0x00} give "022105" + "0102ab00". Data needs at least 4 bytes; any extra
         /// bytes are ignored.
         /// </summary>
-        private unsafe void WriteDataBlock(int Address, byte[] oldData)
+        private unsafe void WriteDataBlock(int Address, byte[] data)
         {
             string BufferTagWrite = "0221";
             string Address1 = "";
@@ -230,16 +223,13 @@ namespace NFCDesktop
             bool fail = false;
             Int32 i = 0;
             string frame;
-            string readBlock = string.Empty;
-
-            i = 0;
 
             do
             {
                 fail = false;
                 BufferTagWrite = "0221";
 
-                Data1 = oldData[0].ToString("x2") + oldData[1].ToString("x2") + oldData[2].ToString("x2") + oldData[3].ToString("x2");
+                Data1 = data[0].ToString("x2") + data[1].ToString("x2") + data[2].ToString("x2") + data[3].ToString("x2");
                 Address1 = getAdr(Address);
 
                 BufferTagWrite = BufferTagWrite + Address1 + Data1;
@@ -356,13 +346,12 @@ namespace NFCDesktop
             string tmp;
 
             tmp = Convert.ToString(address, 16);
-            int tmpLenght = tmp.Length;
-            for (int i = 0; i < 2 - tmpLenght; i++)
+            int tmpLength = tmp.Length;
+            for (int i = 0; i < 2 - tmpLength; i++)
             {
                 tmp = "0" + tmp;
             }
-            tmp = Enumerable.ElementAt<char>(tmp, 0).ToString() + Enumerable.ElementAt<char>(tmp, 1).ToString();
-            return tmp;
+            return tmp.Substring(0, 2);
         }
 
         public void timeout(object source, ElapsedEventArgs e)

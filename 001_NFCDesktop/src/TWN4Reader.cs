@@ -28,8 +28,7 @@ namespace NFCDesktop
         /// </summary>
         public int TWN4_USBconnect()
         {
-            string PortName;
-            PortName = PortName = GetTWNPortName(0);
+            string PortName = GetTWNPortName(0);
 
             try
             {
@@ -49,7 +48,6 @@ namespace NFCDesktop
                 {
                     if (TWNPort.IsOpen == true)
                         TWNPort.Close();
-                    TWNPort = null;
 
                     TWNPort = new SerialPort();
                     if (PortName == "")
