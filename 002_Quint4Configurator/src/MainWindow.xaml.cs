@@ -386,8 +386,8 @@ namespace Quint4Configurator
             DoEvents();
 
             WriteTimer.Enabled = true;
-            WriteTimer.Elapsed -= new ElapsedEventHandler(WriteTimerElapsed);
-            WriteTimer.Elapsed += new ElapsedEventHandler(WriteTimerElapsed);
+            WriteTimer.Elapsed -= WriteTimerElapsed;
+            WriteTimer.Elapsed += WriteTimerElapsed;
             btnRead.Foreground = new SolidColorBrush(Colors.Black);
 
         }
@@ -416,7 +416,7 @@ namespace Quint4Configurator
                 {
                     DoEvents();
 
-                    //q5 Startpageconfig all btns disabled
+                    // Start page: all buttons disabled
                     viewModel.EnableRead = false;
                     viewModel.EnableWrite = false;
                     viewModel.StartPage.Message = Properties.Resources.TX_SearchNFC;
@@ -450,21 +450,17 @@ namespace Quint4Configurator
                 {
                     // A missing reader and a timeout get localized texts. Any other NFC error
                     // shows its own message.
-                    string answ = string.Empty;
-
                     if (ex.Status == NfcError.UsbConnectionFailed)
                     {
                         viewModel.EnableWrite = true;
                         viewModel.VisibleRead = true;
-                        answ = Properties.Resources.TX_ReaderNotConnected;
-                        viewModel.StartPage.Message = answ;
+                        viewModel.StartPage.Message = Properties.Resources.TX_ReaderNotConnected;
                     }
                     else if (ex.Status == NfcError.Timeout)
                     {
                         viewModel.EnableWrite = true;
                         viewModel.VisibleRead = true;
-                        answ = Properties.Resources.TX_NoQuint4Device;
-                        viewModel.StartPage.Message = answ;
+                        viewModel.StartPage.Message = Properties.Resources.TX_NoQuint4Device;
                     }
                     else
                     {
@@ -509,23 +505,20 @@ namespace Quint4Configurator
 
                     DoEvents();
                     ReadTimer.Enabled = true;
-                    ReadTimer.Elapsed -= new ElapsedEventHandler(ReadTimerElapsed);
-                    ReadTimer.Elapsed += new ElapsedEventHandler(ReadTimerElapsed);
+                    ReadTimer.Elapsed -= ReadTimerElapsed;
+                    ReadTimer.Elapsed += ReadTimerElapsed;
                     btnRead.Background = new SolidColorBrush(Color.FromArgb(255, 236, 237, 237));
                     btnWrite.Foreground = new SolidColorBrush(Colors.Black);
                 }
                 catch (NfcException ex)
                 {
-                    string answ = string.Empty;
-
                     if (ex.Status == NfcError.UsbConnectionFailed)
                     {
                         viewModel.EnableWrite = true;
                         viewModel.EnableRead = true;
                         viewModel.IsTabStop = true;
                         btnWrite.Foreground = new SolidColorBrush(Colors.Black);
-                        answ = Properties.Resources.TX_ReaderNotConnected;
-                        viewModel.Message = answ;
+                        viewModel.Message = Properties.Resources.TX_ReaderNotConnected;
 
                         btnRead.Background = new SolidColorBrush(Color.FromArgb(255, 236, 237, 237));
                     }
@@ -535,8 +528,7 @@ namespace Quint4Configurator
                         viewModel.EnableRead = true;
                         viewModel.IsTabStop = true;
                         btnWrite.Foreground = new SolidColorBrush(Colors.Black);
-                        answ = Properties.Resources.TX_NoQuint4Device;
-                        viewModel.Message = answ;
+                        viewModel.Message = Properties.Resources.TX_NoQuint4Device;
 
                         btnRead.Background = new SolidColorBrush(Color.FromArgb(255, 236, 237, 237));
                     }

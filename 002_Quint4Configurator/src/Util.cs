@@ -34,7 +34,7 @@ namespace Quint4Configurator
         /// </summary>
         public Quint4Configurator.ViewModel.MainViewModel viewModel;
 
-        private const int NumberOfBocks = 128;
+        private const int NumberOfBlocks = 128;
         private const int BlockSize = 4;
         /// <summary>
         /// The range checks use exclusive bounds, so saved profiles hold addresses 264 to 363 and
@@ -307,7 +307,7 @@ namespace Quint4Configurator
             }
         }
         /// <summary>
-        /// Saves loggin and memory dump to file.
+        /// Saves logging and memory dump to file.
         /// </summary>
         public void SaveLogFile(bool WriteMemDump, MainViewModel viewModel)
         {
