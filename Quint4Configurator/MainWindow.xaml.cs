@@ -423,7 +423,7 @@ namespace Quint4Configurator
                     viewModel.StartPage.TrafficLightsStart = TrafficLight.Green;
 
                     DoEvents();
-                    viewModel.InfoMessageAllradyViewed = false;
+                    viewModel.InfoMessageAlreadyViewed = false;
                     viewModel.Read();
 
                     // A read can finish with ErrorExist set instead of throwing. The light turns
@@ -485,7 +485,7 @@ namespace Quint4Configurator
                     btnRead.Foreground = new SolidColorBrush(Colors.Black);
                     DoEvents();
 
-                    viewModel.InfoMessageAllradyViewed = false;
+                    viewModel.InfoMessageAlreadyViewed = false;
                     DoEvents();
                     viewModel.Read();
 

@@ -70,7 +70,7 @@ namespace Quint4Configurator.Model {
                     try {
                         // Each run copies NumberOfBlocks (128) bytes, which is 32 blocks of 4
                         // bytes, to byte offset i * 4 of the 512 byte buffer.
-                        Buffer.BlockCopy(nfc.ReadBlocks(i, 31), 0, data, i * 4, NumberOfBlocks);
+                        Buffer.BlockCopy(nfc.ReadBlocks(i, 31), 0, data, i * BlockSize, NumberOfBlocks);
                     } catch (NfcException e) {
                         if (j == NfcMultiBlockRetries) {
                             throw new NfcException(NfcError.Timeout, e);
@@ -104,7 +104,7 @@ namespace Quint4Configurator.Model {
                             // null, the read fails as below.
                             throw new NfcException(NfcError.GeneralError);
                         }
-                        Buffer.BlockCopy(delta, 0, data, i * 4, 4);
+                        Buffer.BlockCopy(delta, 0, data, i * BlockSize, BlockSize);
                     } catch (NfcException e) {
                         if (j == NfcSingleBlockRetries) {
                             throw new NfcException(NfcError.GeneralError, e);

@@ -33,7 +33,7 @@ namespace Quint4Configurator.Model {
         }
 
         public void Write(byte[] dataStream) {
-            byte[] delta = new byte[4];
+            byte[] delta = new byte[BlockSize];
             // dataStream must hold at least 512 bytes; each block i is taken from byte offset i *
             // 4.
             for (int i = 0; i < NumberOfBlocks; i++) {

@@ -460,7 +460,7 @@ namespace Quint4Configurator.Model
             {
                 XDocument doc = XmlUtils.CreateXmlDocument(serializedData);
                 XAttribute attribute = doc.Root.Attribute("PartNumber");
-                PartNumber = XmlUtils.FindXmlAtributeValue(attribute);
+                PartNumber = XmlUtils.FindXmlAttributeValue(attribute);
 
                 // Parameters missing from the file keep their current values. A file with no
                 // Parameter elements changes only PartNumber.

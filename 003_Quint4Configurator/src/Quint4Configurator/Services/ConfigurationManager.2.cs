@@ -32,6 +32,6 @@ namespace Quint4Configurator.Services
         /// <summary>
         /// Checks whether a configuration with this name already exists.
         /// </summary>
-        bool ExistsConfiguation(string configurationName);
+        bool ExistsConfiguration(string configurationName);
     }
 }

@@ -12,8 +12,6 @@ namespace Quint4Configurator.Services
     /// </summary>
     public class ConfigurationManager : IConfigurationManager
     {
-        private const string FILE_EXTENSTION = ".psq4";
-
         private IFileHelper fileHelper;
 
         public ConfigurationManager(IFileHelper fileHelper)
@@ -23,7 +21,7 @@ namespace Quint4Configurator.Services
 
         public IList<string> GetAllConfigurations()
         {
-            return RemoveFileExtension(fileHelper.GetList(), FILE_EXTENSTION);
+            return RemoveFileExtension(fileHelper.GetList(), FileHelperConstants.ConfigurationFileExtension);
         }
 
         private static IList<string> RemoveFileExtension(IList<string> configurationFileNames, string fileExtension)
@@ -47,7 +45,7 @@ namespace Quint4Configurator.Services
             ConfigurationValidator.ValidateLoadUserConfiguration(configurationName, configurator);
 
             // Validation runs first, so a bad name or a null configurator throws before any read.
-            string content = fileHelper.Load(Location.Storage, configurationName + FILE_EXTENSTION);
+            string content = fileHelper.Load(Location.Storage, configurationName + FileHelperConstants.ConfigurationFileExtension);
             // A null result is reported as ConfigurationNotFound, after the error is logged.
             if(content != null)
             {
@@ -64,7 +62,7 @@ namespace Quint4Configurator.Services
             ConfigurationValidator.ValidateLoadDeviceConfiguration(partNumber, configurator);
 
             // The part number is matched against the end of the resource names.
-            string content = fileHelper.Load(Location.Resources, partNumber + ".new");
+            string content = fileHelper.Load(Location.Resources, partNumber + FileHelperConstants.DeviceDescriptionFileExtension);
             if(content != null)
             {
                 configurator.Deserialize(content);
@@ -81,15 +79,15 @@ namespace Quint4Configurator.Services
             // The Boolean result of Save is ignored, so this method gives no sign of a failed
             // write.
             string content = configurator.Serialize();
-            fileHelper.Save(configurationName + FILE_EXTENSTION, content);
+            fileHelper.Save(configurationName + FileHelperConstants.ConfigurationFileExtension, content);
         }
 
-        public bool ExistsConfiguation(string configurationName)
+        public bool ExistsConfiguration(string configurationName)
         {
             ConfigurationValidator.ValidateExistsConfiguration(configurationName);
 
             // Matching is exact and case-sensitive against the names with the extension removed.
-            return RemoveFileExtension(fileHelper.GetList(), FILE_EXTENSTION).Contains(configurationName);
+            return RemoveFileExtension(fileHelper.GetList(), FileHelperConstants.ConfigurationFileExtension).Contains(configurationName);
         }
     }
 }

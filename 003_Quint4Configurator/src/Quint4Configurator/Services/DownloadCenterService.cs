@@ -59,13 +59,13 @@ namespace Quint4Configurator.Services
             DownloadCenter downloadCenter = await GetDownloadServer(downloadCenterUri);
             // MetaUrl is concatenated directly with the query string, so it must not already carry
             // a query.
-            Uri _uri = new Uri(downloadCenter.MetaUrl + GenerateUriParams(appId, productId));
+            Uri uri = new Uri(downloadCenter.MetaUrl + GenerateUriParams(appId, productId));
 
             string url;
-            ProductInformation result = await client.GetProductInformation(_uri);
+            ProductInformation result = await client.GetProductInformation(uri);
 
-            var _datashetfiles = GetDataSheetFilesList(result.AssetList);
-            AssetFile datasheetFile = GetAssetFile(_datashetfiles, language);
+            var dataSheetFiles = GetDataSheetFilesList(result.AssetList);
+            AssetFile datasheetFile = GetAssetFile(dataSheetFiles, language);
 
             url = downloadCenter.ServerList.DwlServer1 + datasheetFile.AssetServerPath;
 

@@ -25,9 +25,9 @@ namespace Quint4Configurator.Tools
             ChecksumEntry data3 = new ChecksumEntry();
             ChecksumEntry data4 = new ChecksumEntry();
             ChecksumEntry data5 = new ChecksumEntry();
-            ChecksumEntry productionData = new ChecksumEntry();
+            ChecksumEntry data6 = new ChecksumEntry();
             ChecksumEntry pageStatus = new ChecksumEntry();
-            ChecksumEntry data7 = new ChecksumEntry();
+            ChecksumEntry productionData = new ChecksumEntry();
             ChecksumEntry data8 = new ChecksumEntry();
             ChecksumEntry data9 = new ChecksumEntry();
             ChecksumEntry data10 = new ChecksumEntry();
@@ -72,15 +72,15 @@ namespace Quint4Configurator.Tools
             data5.startadr = 0x139;
             data5.endadr = 0x13D;
 
-            checksumArray[7] = productionData;
-            productionData.adress = 0x143;
-            productionData.startadr = 0x13F;
-            productionData.endadr = 0x142;
+            checksumArray[7] = data6;
+            data6.adress = 0x143;
+            data6.startadr = 0x13F;
+            data6.endadr = 0x142;
 
-            checksumArray[8] = data7;
-            data7.adress = 0x153;
-            data7.startadr = 0x144;
-            data7.endadr = 0x152;
+            checksumArray[8] = productionData;
+            productionData.adress = 0x153;
+            productionData.startadr = 0x144;
+            productionData.endadr = 0x152;
 
             checksumArray[9] = pageStatus;
             pageStatus.adress = 0x155;

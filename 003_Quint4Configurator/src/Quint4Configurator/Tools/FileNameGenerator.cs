@@ -9,15 +9,15 @@ namespace Quint4Configurator.Tools
     public class FileNameGenerator
     {
         /// <summary>
-        /// Example: Phase 3, Voltage 24, Current 10 and attemp 2 give "PS-3AC-24DC-10A_2". Passing
-        /// zero or a negative attemp leaves off the suffix.
+        /// Example: Phase 3, Voltage 24, Current 10 and attempt 2 give "PS-3AC-24DC-10A_2". Passing
+        /// zero or a negative attempt leaves off the suffix.
         /// </summary>
-        public static string GenerateDefaultFileName(DeviceDescription deviceDescription,int attemp)
+        public static string GenerateDefaultFileName(DeviceDescription deviceDescription,int attempt)
         {
             string filename = "PS-"+deviceDescription.Phase + "AC-" + deviceDescription.Voltage + "DC-" + deviceDescription.Current +"A";
 
-            if (attemp > 0)
-                filename += "_" +Convert.ToString(attemp);
+            if (attempt > 0)
+                filename += "_" +Convert.ToString(attempt);
             
             return filename;
         }

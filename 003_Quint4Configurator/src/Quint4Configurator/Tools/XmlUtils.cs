@@ -49,9 +49,9 @@ namespace Quint4Configurator.Tools
         /// <summary>
         /// Returns null for a missing attribute.
         /// </summary>
-        public static string FindXmlAtributeValue(XAttribute xmlAtribute)
+        public static string FindXmlAttributeValue(XAttribute xmlAttribute)
         {
-            return xmlAtribute?.Value;
+            return xmlAttribute?.Value;
         }
     }
 }

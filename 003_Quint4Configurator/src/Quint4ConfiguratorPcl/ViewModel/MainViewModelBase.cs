@@ -19,7 +19,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
     public class MainViewModelBase : MvxViewModel
     {
-        private const int NumberOfBocks = 128;
+        private const int NumberOfBlocks = 128;
         private const int BlockSize = 4;
         private const string Quint4PowerSupply = "QUINT4-PS/";
         private const bool VoltageDropActivationValue = true;
@@ -252,7 +252,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
         public string Language { get; set; }
 
-        public bool InfoMessageAllradyViewed { get; set; }
+        public bool InfoMessageAlreadyViewed { get; set; }
 
         public bool MainViewDisabled
         {
@@ -361,7 +361,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                     byte[] persistentValue = new byte[BlockSize];
 
-                    for (int i = 0; i < NumberOfBocks; i++)
+                    for (int i = 0; i < NumberOfBlocks; i++)
                     {
                         Buffer.BlockCopy(this.Configurator.InternalBufferForDebugging, i * BlockSize, persistentValue, 0, BlockSize);
                         string blockdata = persistentValue[0].ToString("X2") + " " + persistentValue[1].ToString("X2") + " " + persistentValue[2].ToString("X2") + " " + persistentValue[3].ToString("X2");
@@ -1647,7 +1647,7 @@ namespace Quint4ConfiguratorPcl.ViewModel
         /// </summary>
         private void FillOutputVoltageView()
         {
-            bool boNFCEnabled = (bool)this.Configurator.GetBoolValue(Parameters.WriteNfcData);
+            bool boNFCEnabled = this.Configurator.GetBoolValue(Parameters.WriteNfcData);
             string shownVoltage = string.Empty;
             string shownVoltageNFC = string.Empty;
 
@@ -1679,12 +1679,12 @@ namespace Quint4ConfiguratorPcl.ViewModel
             this.OutputVoltage.FrontPanelSwitchLocked = this.IsFrontPanelSwitchLocked(this.OutputVoltage.OutputVoltageNFC, this.OutputVoltage.OutputVoltageMin, this.OutputVoltage.OutputVoltageMax);
 
             double voltageDrop = Math.Round(this.Configurator.GetDoubleValue(Parameters.VoutDrop) / 1000, 2);
-            this.OutputVoltage.ParallelMode = this.IsParalleModeEnabled(voltageDrop);
+            this.OutputVoltage.ParallelMode = this.IsParallelModeEnabled(voltageDrop);
             this.OutputVoltage.VoltageDropEnabled = this.IsOutputVoltageDropEnabled(this.OutputVoltage.ParallelMode, voltageDrop);
             this.OutputVoltage.OutputVoltageDrop = string.Format("{0:F2}", voltageDrop);
         }
 
-        private bool IsParalleModeEnabled(double voltageDropValue)
+        private bool IsParallelModeEnabled(double voltageDropValue)
         {
             //exeption 1/15A models accept -0.25V as valid for parallel mode!
             //GenericQuint4/2/4 accepts -0.5V otherwise.
@@ -2531,12 +2531,12 @@ namespace Quint4ConfiguratorPcl.ViewModel
 
                 if (this.Configurator.GetBoolValue(Parameters.Out1_VinOk) == true)
                 {
-                    if (this.InfoMessageAllradyViewed == false)
+                    if (this.InfoMessageAlreadyViewed == false)
                     {
                         this.Greyed = true;
                         this.InfoMessage.Message = PCLRes.TXS_ERRInputVoltageOK;
                         this.InfoMessageView();
-                        this.InfoMessageAllradyViewed = true;
+                        this.InfoMessageAlreadyViewed = true;
                     }
 
                     bSelected |= this.Configurator.GetBoolValue(Parameters.Out1_VinOk3);
