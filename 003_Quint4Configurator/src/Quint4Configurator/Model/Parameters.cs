@@ -329,36 +329,4 @@ namespace Quint4Configurator.Model
         /// </summary>
         ParameterCount
     }
-
-    /// <summary>
-    /// Failure reasons reported for NFC reads and writes.
-    /// </summary>
-    public enum NfcError
-    {
-        GeneralError,
-        FormatError,
-        UsbConnectionFailed,
-        TagConnectionFailed,
-        ReadFailedWriteCanceled,
-        IndexOutOfRange,
-        NfcNotSupported,
-        NoQuint4Device,
-        NfcDisabled,
-        ChecksumError,
-        WrongDeviceType,
-        PasswordProtected,
-        Timeout,
-        ErrorMessage
-    }
-
-    /// <summary>
-    /// Colour of the status indicator shown to the user.
-    /// </summary>
-    public enum TrafficLight
-    {
-        Grey,
-        Red,
-        Green,
-        Yellow
-    }
 }

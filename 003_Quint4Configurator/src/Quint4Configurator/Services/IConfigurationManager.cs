@@ -6,20 +6,6 @@ using Quint4Configurator.Tools;
 namespace Quint4Configurator.Services
 {
     /// <summary>
-    /// Where a configuration's values come from.
-    /// </summary>
-    public enum ConfigurationType
-    {
-        DEVICE_CONFIGURATION,
-        USER_CONFIGURATION,
-        READ_NFC_CONFIGURATION,
-        /// <summary>
-        /// Marks that no configuration is to be loaded.
-        /// </summary>
-        NO_LOAD_CONFIGURATION, 
-    }
-
-    /// <summary>
     /// Loads and saves named configurations. A device configuration is looked up by part number.
     /// </summary>
     public interface IConfigurationManager
