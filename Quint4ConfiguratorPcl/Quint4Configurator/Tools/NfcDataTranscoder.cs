@@ -27,35 +27,35 @@ namespace Quint4Configurator.Tools
         /// Bits bits. Example: bytes 0x34, 0x12 with BitPosition 4 and Bits 8 give 0x1234, then
         /// 0x123, then 0x23.
         /// </summary>
-        private static int DecodeValue(byte[] dataSouce, NfcDataEntry dataDestination)
+        private static int DecodeValue(byte[] dataSource, NfcDataEntry entry)
         { 
             uint retVal = 0;
 
-            if(dataDestination.Bytes >= 1)
+            if(entry.Bytes >= 1)
             {  
-                retVal = dataSouce[dataDestination.Address];
+                retVal = dataSource[entry.Address];
             }
 
-            if(dataDestination.Bytes >= 2)
+            if(entry.Bytes >= 2)
             { 
-                retVal = retVal + (uint)(dataSouce[dataDestination.Address + 1] * 256);
+                retVal = retVal + (uint)(dataSource[entry.Address + 1] * 256);
             }
 
-            if(dataDestination.Bytes >= 3)
+            if(entry.Bytes >= 3)
             { 
-                retVal = retVal + (uint)(dataSouce[dataDestination.Address + 2] * 65536);
+                retVal = retVal + (uint)(dataSource[entry.Address + 2] * 65536);
             }
 
-            if(dataDestination.Bytes >= 4)
+            if(entry.Bytes >= 4)
             { 
-                retVal = retVal + (uint)(dataSouce[dataDestination.Address + 3]* 16777216);
+                retVal = retVal + (uint)(dataSource[entry.Address + 3]* 16777216);
             }
 
             // shift the value to the right so that the lsb is in bit one.
-            retVal = retVal >> dataDestination.BitPosition;  // bit > 0  
+            retVal = retVal >> entry.BitPosition;  // bit > 0  
 
             // mask unused bits
-            uint Mask = 0xFFFFFFFF >> (32 - dataDestination.Bits);   
+            uint Mask = 0xFFFFFFFF >> (32 - entry.Bits);   
             // Bits of 0 makes the shift count 32, which C# reduces to 0, so all bits are kept.
             retVal = retVal & Mask;
             
@@ -73,20 +73,20 @@ namespace Quint4Configurator.Tools
             
             // These entries are cleared before the merge. Every value still set is ORed into its
             // address, including an earlier combined value.
-            data[13].Value = 0;
-            data[20].Value = 0;
-            data[28].Value = 0;
-            data[37].Value = 0;
-            data[50].Value = 0;
-            data[58].Value = 0;
-            data[67].Value = 0;
-            data[80].Value = 0;
-            data[88].Value = 0;
-            data[97].Value = 0;
-            data[110].Value = 0;
-            data[117].Value = 0;
-            data[125].Value = 0;
-            data[181].Value = 0;
+            data[(int)Parameters.RemoteConfig].Value = 0;
+            data[(int)Parameters.Out0_CombiEnable].Value = 0;
+            data[(int)Parameters.Out0_CombiInvert].Value = 0;
+            data[(int)Parameters.Out0_CombiConnect].Value = 0;
+            data[(int)Parameters.Out1_CombiEnable].Value = 0;
+            data[(int)Parameters.Out1_CombiInvert].Value = 0;
+            data[(int)Parameters.Out1_CombiConnect].Value = 0;
+            data[(int)Parameters.Out2_CombiEnable].Value = 0;
+            data[(int)Parameters.Out2_CombiInvert].Value = 0;
+            data[(int)Parameters.Out2_CombiConnect].Value = 0;
+            data[(int)Parameters.FuncSelect].Value = 0;
+            data[(int)Parameters.IoutCharacteristic].Value = 0;
+            data[(int)Parameters.PsuType].Value = 0;
+            data[(int)Parameters.Activation].Value = 0;
 
             // Example: Value 3 with BitPosition 2 ORs 12 into its address. Fields that share an
             // address add up there only if their bits do not overlap.
