@@ -131,14 +131,13 @@ namespace Quint4ConfiguratorPcl.ViewModel
                 // loads nothing and only raises the change notification.
                 if (value.PartNo != null)
                 {
-                    string PartNo1 = value.PartNo;
                     // Old settings are cleared before the preset for this part number loads into
                     // the model, and only then copied into the view model, so no stale values
                     // remain.
                     mainViewModel.ClearKMATSettings();
                     // mainViewModel must already be set here; with the parameterless constructor
                     // this line would throw as soon as a part number is selected.
-                    configurationManager.LoadDeviceConfiguration(PartNo1, mainViewModel.Configurator);
+                    configurationManager.LoadDeviceConfiguration(value.PartNo, mainViewModel.Configurator);
                     mainViewModel.CopyFromModelToViewModel();
                     Visible = false;
                     mainViewModel.Greyed = false;
